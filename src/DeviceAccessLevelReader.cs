@@ -1,0 +1,108 @@
+using System;
+using System.Collections;
+using CapabilitiesModule;
+using CommLayer;
+using CommLayerInterface;
+using DeviceLayerInterface;
+using NetworkLayout;
+using Utility.Types;
+
+/// <summary>
+/// Decides whether the device requires an access level. AccessLevelWasDetermined is raised once the
+/// answer is known, either at once or after an asynchronous memory read.
+/// </summary>
+internal class DeviceAccessLevelReader
+{
+    private readonly NetworkNode _node;
+    private readonly ICommunicationManager _commManager;
+    private readonly CancellationToken _cancellationToken;
+    private DeviceProperties _deviceProperties;
+
+    internal DeviceAccessLevelReader(NetworkNode node, ICommunicationManager commManager, CancellationToken cancellationToken)
+    {
+        _node = node;
+        _commManager = commManager;
+        _cancellationToken = cancellationToken;
+    }
+
+    internal event EventHandler<EventArgs> AccessLevelWasDetermined;
+
+    /// <summary>
+    /// The result is written onto this properties object, so callers should read it after the event
+    /// fires, not on return.
+    /// </summary>
+    internal void ApplyDeviceProperties(DeviceProperties deviceProperties)
+    {
+        _deviceProperties = deviceProperties;
+
+        // On cancellation the event still fires, so listeners waiting on it are not left hanging;
+        // the properties stay as passed in.
+        if (_cancellationToken.IsCancellationRequested)
+        {
+            AccessHelper();
+            return;
+        }
+
+        var memoryBank = BankKeys.BankF;
+        var hardwareVersion = _node.Type;
+
+        // Only device types the bank supports get a memory read. All others get the default
+        // without any traffic to the device.
+        if (memoryBank.SupportsDeviceTypes(DeviceTypeMapper.MapDeviceType(hardwareVersion)))
+        {
+            _commManager.DataContainerRead(_node, memoryBank.Address, (byte)ResourceAccess.GetInt(4), (byte)ResourceAccess.GetInt(5), HandleReadAccessMechanismMemoryComplete);
+        }
+        else
+        {
+            _deviceProperties.AccessLevelRequired = 0 != ResourceAccess.GetInt(2);
+            AccessHelper();
+        }
+
+        if (true == _cancellationToken.IsCancellationRequested)
+        {
+            AccessHelper();
+        }
+    }
+
+    private void HandleReadAccessMechanismMemoryComplete(CommunicationMessage message)
+    {
+        if (_cancellationToken.IsCancellationRequested)
+        {
+            AccessHelper();
+            return;
+        }
+
+        // The default is set first, so a failed read or an unexpected payload length still leaves
+        // a defined value.
+        _deviceProperties.AccessLevelRequired = 0 != ResourceAccess.GetInt(2);
+
+        Result result = message.Result;
+
+        if (ResourceAccess.GetInt(5) == (int)result)
+        {
+            var data = new BitArray(message.Data);
+
+            // The flag is taken only when the bit count matches the expected length; any other
+            // length keeps the default.
+            if (ResourceAccess.GetInt(6) == data.Length)
+            {
+                _deviceProperties.AccessLevelRequired = data[ResourceAccess.GetInt(2)];
+            }
+        }
+
+        if (true == _deviceProperties.AccessLevelRequired)
+        {
+            AccessControl.AddDefaultKeys();
+        }
+
+        AccessHelper();
+    }
+
+    private void AccessHelper()
+    {
+        if (null != AccessLevelWasDetermined)
+        {
+            AccessLevelWasDetermined(this, new EventArgs());
+        }
+    }
+}

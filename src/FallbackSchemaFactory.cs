@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+internal static class FallbackSchemaFactory {
+    /// <summary>
+    /// The version is not read, so every call returns DefaultCapabilityProvider2 items.
+    /// </summary>
+    internal static List<CapabilityEntry> CreateFallbackItems(int version) {
+        return new DefaultCapabilityProvider2().GetItems();
+    }
+}

@@ -1,0 +1,287 @@
+using System.Collections.Generic;
+
+internal static class CapabilityResolver
+{
+    internal static List<CapabilityEntry> ResolveCapabilities(int version)
+    {
+        // The difference from the base value GetInt(5) picks the provider. Offsets 2 and 3, any
+        // negative offset and anything above 6 all fall to VersionProviderF. A new provider
+        // instance is created on every call.
+        switch (version - ResourceAccess.GetInt(5))
+        {
+            case 0:
+                return new VersionProviderA().GetItems();
+            case 1:
+                return new VersionProviderB().GetItems();
+            case 4:
+                return new VersionProviderD().GetItems();
+            case 5:
+                return new VersionProviderC().GetItems();
+            case 6:
+                return new VersionProviderE().GetItems();
+            default:
+                return new VersionProviderF().GetItems();
+        }
+    }
+
+    /// <summary>
+    /// This must stay case-for-case in step with ResolveCapabilities so that one version gets its
+    /// capability table and its property table from the same provider class.
+    /// </summary>
+    internal static List<IPropertyEntry> ResolveProperties(int version)
+    {
+        switch (version - ResourceAccess.GetInt(5))
+        {
+            case 0:
+                return new VersionProviderA().GetEntries();
+            case 1:
+                return new VersionProviderB().GetEntries();
+            case 4:
+                return new VersionProviderD().GetEntries();
+            case 5:
+                return new VersionProviderC().GetEntries();
+            case 6:
+                return new VersionProviderE().GetEntries();
+            default:
+                return new VersionProviderF().GetEntries();
+        }
+    }
+}
+
+internal static class PropertyResolver
+{
+    internal static List<IPropertyEntry> SelectProperties(int version)
+    {
+        // Offsets 0 to 3 map to providers A to D in order. Versions below the base, and any offset
+        // above 3, get PropertyProviderE.
+        switch (version - ResourceAccess.GetInt(5))
+        {
+            case 0:
+                return new PropertyProviderA().GetEntries();
+            case 1:
+                return new PropertyProviderB().GetEntries();
+            case 2:
+                return new PropertyProviderC().GetEntries();
+            case 3:
+                return new PropertyProviderD().GetEntries();
+            default:
+                return new PropertyProviderE().GetEntries();
+        }
+    }
+}
+
+internal static class ExtendedPropertyResolver
+{
+    internal static List<IPropertyEntry> SelectExtendedProperties(int version)
+    {
+        // Only offsets 0 to 5 have their own provider. Everything else, negative offsets included,
+        // gets PagedPropertyProvider.
+        switch (version - ResourceAccess.GetInt(5))
+        {
+            case 0:
+                return new PropertyProviderBase().GetEntries();
+            case 1:
+                return new ExtendedPropertyProvider().GetEntries();
+            case 2:
+                return new FullPropertyProvider().GetEntries();
+            case 3:
+                return new SummaryPropertyProvider().GetEntries();
+            case 4:
+                return new CompactPropertyProvider().GetEntries();
+            case 5:
+                return new DetailedPropertyProvider().GetEntries();
+            default:
+                return new PagedPropertyProvider().GetEntries();
+        }
+    }
+}
+
+internal static class CapabilityResolverSimple
+{
+    internal static List<CapabilityEntry> ResolveSimpleCapabilities(int version)
+    {
+        return new CapabilityProvider().GetItems();
+    }
+}
+
+internal static class CapabilityResolverLatest
+{
+    internal static List<CapabilityEntry> ResolveLatestCapabilities(int version)
+    {
+        return new DefaultCapabilityProvider().GetItems();
+    }
+}
+
+internal static class PropertyResolverA
+{
+    internal static List<IPropertyEntry> ResolvePropertiesA(int version)
+    {
+        return new InitialPropertyProvider().GetEntries();
+    }
+}
+
+internal static class PropertyResolverB
+{
+    internal static List<IPropertyEntry> ResolvePropertiesB(int version)
+    {
+        return new BasicPropertyProvider().GetEntries();
+    }
+}
+
+internal static class PropertyResolverC
+{
+    internal static List<IPropertyEntry> ResolvePropertiesC(int version)
+    {
+        return new LegacyPropertyProvider().GetEntries();
+    }
+}
+
+internal static class CapabilityVersionResolver
+{
+    internal static List<CapabilityEntry> SelectCapabilities(int version)
+    {
+        // Only the exact base version gets BaseCapabilityProvider. Every other version, lower or
+        // higher, gets FixedCapabilitySet.
+        if (version == ResourceAccess.GetInt(5))
+        {
+            return new BaseCapabilityProvider().GetItems();
+        }
+        return new FixedCapabilitySet().GetItems();
+    }
+}
+
+internal static class PropertyResolverD
+{
+    internal static List<IPropertyEntry> ResolvePropertiesD(int version)
+    {
+        return new SimplePropertyProvider().GetEntries();
+    }
+}
+
+internal static class PropertyResolverE
+{
+    internal static List<IPropertyEntry> ResolvePropertiesE(int version)
+    {
+        return new PairPropertyProvider().GetEntries();
+    }
+}
+
+internal static class CapabilityResolverF
+{
+    internal static List<CapabilityEntry> ResolveCapabilitiesF(int version)
+    {
+        return new SingleCapabilityProvider().GetItems();
+    }
+}
+
+internal static class CapabilityVersionResolverV2
+{
+    internal static List<CapabilityEntry> SelectCapabilitiesV2(int version)
+    {
+        // This uses the same exact-match rule as CapabilityVersionResolver. Any version other than
+        // the base gets OverrideCapabilityProvider.
+        if (version == ResourceAccess.GetInt(5))
+        {
+            return new VirtualCapabilityProvider().GetItems();
+        }
+        return new OverrideCapabilityProvider().GetItems();
+    }
+}
+
+internal static class CapabilityResolverG
+{
+    internal static List<CapabilityEntry> ResolveCapabilitiesG(int version)
+    {
+        return new ThreePartCapabilityProvider().GetItems();
+    }
+}
+
+internal static class CapabilityResolverH
+{
+    internal static List<CapabilityEntry> ResolveCapabilitiesH(int version)
+    {
+        return new SequencedCapabilityProvider().GetItems();
+    }
+}
+
+internal static class PropertyResolverF
+{
+    internal static List<IPropertyEntry> ResolvePropertiesF(int version)
+    {
+        return new SingleEntryProvider().GetEntries();
+    }
+}
+
+internal static class PropertyResolverG
+{
+    internal static List<IPropertyEntry> ResolvePropertiesG(int version)
+    {
+        return new MultiPropertyProvider().GetEntries();
+    }
+}
+
+/// <summary>
+/// From offset 2 up, each provider derives from the previous one: FinalCompositeProvider,
+/// PropertySetA, PropertySetB, CapabilitySetA, PropertySetC, CapabilitySetB. A higher offset
+/// therefore inherits the lower one's groups and overrides only some of them.
+/// </summary>
+internal static class VersionedResolver
+{
+    internal static List<CapabilityEntry> ResolveVersionedCapabilities(int version)
+    {
+        // The default branch covers negative offsets and offsets above 6. Both get CapabilitySetB,
+        // the last class in the chain.
+        switch (version - ResourceAccess.GetInt(5))
+        {
+            case 0:
+                return new CompositeProvider().GetItems();
+            case 1:
+                return new ExtendedCompositeProvider().GetItems();
+            case 2:
+                return new FinalCompositeProvider().GetItems();
+            case 3:
+                return new PropertySetA().GetItems();
+            case 4:
+                return new PropertySetB().GetItems();
+            case 5:
+                return new CapabilitySetA().GetItems();
+            case 6:
+                return new PropertySetC().GetItems();
+            default:
+                return new CapabilitySetB().GetItems();
+        }
+    }
+
+    internal static List<IPropertyEntry> ResolveVersionedProperties(int version)
+    {
+        // This mirrors ResolveVersionedCapabilities case by case, so a version's two tables come
+        // from one class.
+        switch (version - ResourceAccess.GetInt(5))
+        {
+            case 0:
+                return new CompositeProvider().GetEntries();
+            case 1:
+                return new ExtendedCompositeProvider().GetEntries();
+            case 2:
+                return new FinalCompositeProvider().GetEntries();
+            case 3:
+                return new PropertySetA().GetEntries();
+            case 4:
+                return new PropertySetB().GetEntries();
+            case 5:
+                return new CapabilitySetA().GetEntries();
+            case 6:
+                return new PropertySetC().GetEntries();
+            default:
+                return new CapabilitySetB().GetEntries();
+        }
+    }
+}
+
+internal static class CapabilityResolverI
+{
+    internal static List<CapabilityEntry> ResolveCapabilitiesI(int version)
+    {
+        return new DefaultCapabilitySet().GetItems();
+    }
+}

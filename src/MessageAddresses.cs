@@ -1,0 +1,26 @@
+internal static class MessageAddresses
+{
+    internal static int DefaultBankIndex
+    {
+        get { return ResourceAccess.GetInt(2); }
+    }
+
+    internal static int MaxBankIndex
+    {
+        get { return ResourceAccess.GetInt(14); }
+    }
+
+    internal static int DefaultSubBank
+    {
+        get { return ResourceAccess.GetInt(5); }
+    }
+
+    /// <summary>
+    /// The bank number is shifted left by GetInt(6) and the sub bank is added. The sum is truncated
+    /// to 16 bits.
+    /// </summary>
+    internal static ushort ToAddress(int memoryBank, int subMemoryBank)
+    {
+        return (ushort)((memoryBank << ResourceAccess.GetInt(6)) + subMemoryBank);
+    }
+}
