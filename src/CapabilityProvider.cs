@@ -25,7 +25,7 @@ internal class CapabilityProvider : IItemProvider
 	{
 		capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(29))
 		{
-			DataBytes =
+			Capabilities =
 				new List<FeatureCode>
 				{
 					(FeatureCode)ResourceAccess.GetInt(55),
@@ -43,7 +43,7 @@ internal class CapabilityProvider : IItemProvider
 		// stay, in order.
 		capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(4))
 		{
-			DataBytes =
+			Capabilities =
 				new List<FeatureCode>
 				{
 					(FeatureCode)ResourceAccess.GetInt(5),

@@ -21,7 +21,7 @@ internal class DefaultCapabilitySet : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(87), (FeatureCode)ResourceAccess.GetInt(63), (FeatureCode)ResourceAccess.GetInt(64)
             }
@@ -52,7 +52,7 @@ internal class CapabilityProviderBase : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(21), (FeatureCode)ResourceAccess.GetInt(24), (FeatureCode)ResourceAccess.GetInt(69),
                 (FeatureCode)ResourceAccess.GetInt(74)
@@ -68,7 +68,7 @@ internal class CapabilityProviderV2 : CapabilityProviderBase
         // This is the base class's four codes followed by four more.
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(21), (FeatureCode)ResourceAccess.GetInt(24), (FeatureCode)ResourceAccess.GetInt(69),
                 (FeatureCode)ResourceAccess.GetInt(74), (FeatureCode)ResourceAccess.GetInt(76), (FeatureCode)ResourceAccess.GetInt(77),
@@ -84,7 +84,7 @@ internal class CapabilityProviderV3 : CapabilityProviderV2
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(21), (FeatureCode)ResourceAccess.GetInt(24), (FeatureCode)ResourceAccess.GetInt(69),
                 (FeatureCode)ResourceAccess.GetInt(74), (FeatureCode)ResourceAccess.GetInt(76), (FeatureCode)ResourceAccess.GetInt(77),
@@ -94,7 +94,7 @@ internal class CapabilityProviderV3 : CapabilityProviderV2
         // V3 keeps V2's first entry unchanged and adds a second entry under key GetInt(7).
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(7))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(66), (FeatureCode)ResourceAccess.GetInt(45)
             }
@@ -108,7 +108,7 @@ internal class CapabilityProviderV4 : CapabilityProviderV3
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(21), (FeatureCode)ResourceAccess.GetInt(24), (FeatureCode)ResourceAccess.GetInt(69),
                 (FeatureCode)ResourceAccess.GetInt(74), (FeatureCode)ResourceAccess.GetInt(76), (FeatureCode)ResourceAccess.GetInt(77),
@@ -118,7 +118,7 @@ internal class CapabilityProviderV4 : CapabilityProviderV3
         // This is the second entry from V3 with one code appended.
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(7))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(66), (FeatureCode)ResourceAccess.GetInt(45), (FeatureCode)ResourceAccess.GetInt(88)
             }
@@ -132,7 +132,7 @@ internal class CapabilityProviderV5 : CapabilityProviderV4
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(21), (FeatureCode)ResourceAccess.GetInt(24), (FeatureCode)ResourceAccess.GetInt(69),
                 (FeatureCode)ResourceAccess.GetInt(74), (FeatureCode)ResourceAccess.GetInt(76), (FeatureCode)ResourceAccess.GetInt(77),
@@ -143,7 +143,7 @@ internal class CapabilityProviderV5 : CapabilityProviderV4
         // identical to V2's.
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(7))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(66), (FeatureCode)ResourceAccess.GetInt(45), (FeatureCode)ResourceAccess.GetInt(88),
                 (FeatureCode)ResourceAccess.GetInt(18)
@@ -173,7 +173,7 @@ internal class DefaultCapabilityProvider2 : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(80), (FeatureCode)ResourceAccess.GetInt(81)
             }

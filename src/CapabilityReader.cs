@@ -6,15 +6,15 @@ using CapabilitiesModule;
 /// </summary>
 internal abstract class CapabilityReader
 {
-    internal abstract ushort Address { get; }
+    internal abstract ushort MemoryBankId { get; }
 
     internal abstract MemoryBankVersion Version { get; }
 
-    internal abstract void ReadVersion(NetworkLayout.NetworkNode node, CommLayer.ICommunicationManager commManager, Utility.Types.CancellationToken cancellationToken);
+    internal abstract void Start(NetworkLayout.NetworkNode node, CommLayer.ICommunicationManager commManager, Utility.Types.CancellationToken cancellationToken);
 
     internal event System.EventHandler<System.EventArgs> VersionRead2;
 
-    protected void OnVersionRead()
+    protected void Read()
     {
         // Without a subscriber the event is not raised.
         if (VersionRead2 != null)

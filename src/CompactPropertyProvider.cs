@@ -11,13 +11,13 @@ internal class CompactPropertyProvider : SummaryPropertyProvider
 	{
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(43));
 
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(35));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(28));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(71));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(26));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(27));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(34));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(35));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(28));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(71));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(26));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(27));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(34));
 
 		propertyData.Add((IPropertyEntry)propertyByte);
 	}

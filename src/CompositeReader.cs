@@ -11,6 +11,10 @@ using CancellationToken = Utility.Types.CancellationToken;
 
 internal class CompositeReader : CapabilityReader
 {
+    private readonly List<CapabilityReader> _readerList;
+    private readonly List<Tuple<ushort, CapabilitiesModule.MemoryBankVersion>> _memoryBanksRead;
+    private int _readersRead;
+
     internal CompositeReader(params CapabilityReader[] readers)
     {
         // ReadersList
@@ -21,7 +25,7 @@ internal class CompositeReader : CapabilityReader
         // Each reader is subscribed once here, so restarting adds no duplicate handlers.
         _readerList.ForEach((r) =>
         {
-            r.DoneReading += ReadDone;
+            r.VersionRead2 += ReadDone;
         });
 
     }

@@ -23,7 +23,7 @@ internal class CoreCapabilityProvider : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(82), (FeatureCode)ResourceAccess.GetInt(83), (FeatureCode)ResourceAccess.GetInt(84),
                 (FeatureCode)ResourceAccess.GetInt(107), (FeatureCode)ResourceAccess.GetInt(1)
@@ -55,7 +55,7 @@ internal class OptionalCapabilityProviderV2 : OptionalCapabilityProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(7))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(72), (FeatureCode)ResourceAccess.GetInt(90), (FeatureCode)ResourceAccess.GetInt(150),
                 (FeatureCode)ResourceAccess.GetInt(128), (FeatureCode)ResourceAccess.GetInt(89), (FeatureCode)ResourceAccess.GetInt(95)
@@ -74,7 +74,7 @@ internal class OptionalCapabilityProvider : CoreCapabilityProviderV2
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(7))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(72), (FeatureCode)ResourceAccess.GetInt(90), (FeatureCode)ResourceAccess.GetInt(150),
                 (FeatureCode)ResourceAccess.GetInt(128), (FeatureCode)ResourceAccess.GetInt(89)
@@ -92,7 +92,7 @@ internal class CoreCapabilityProviderV2 : CoreCapabilityProviderV3
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(82), (FeatureCode)ResourceAccess.GetInt(83), (FeatureCode)ResourceAccess.GetInt(84),
                 (FeatureCode)ResourceAccess.GetInt(107), (FeatureCode)ResourceAccess.GetInt(1), (FeatureCode)ResourceAccess.GetInt(105),
@@ -108,7 +108,7 @@ internal class CoreCapabilityProviderV2 : CoreCapabilityProviderV3
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(7))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(72)
             }
@@ -122,7 +122,7 @@ internal class CoreCapabilityProviderV3 : CoreCapabilityProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(82), (FeatureCode)ResourceAccess.GetInt(83), (FeatureCode)ResourceAccess.GetInt(84),
                 (FeatureCode)ResourceAccess.GetInt(107), (FeatureCode)ResourceAccess.GetInt(1), (FeatureCode)ResourceAccess.GetInt(105),

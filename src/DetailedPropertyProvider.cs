@@ -27,12 +27,12 @@ internal class DetailedPropertyProvider : CompactPropertyProvider
 	protected override void AddSummaryProperties(List<IPropertyEntry> propertyData)
 	{
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(15));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(53));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(48));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(36));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(37));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(39));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(38));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(53));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(48));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(36));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(37));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(39));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(38));
 		propertyData.Add((IPropertyEntry)propertyByte);
 	}
 
@@ -43,14 +43,14 @@ internal class DetailedPropertyProvider : CompactPropertyProvider
 	protected void AddDetailProperties(List<IPropertyEntry> propertyData)
 	{
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(43));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(35));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(28));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(71));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(26));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(27));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(34));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(4), (ConfigurationItem)ResourceAccess.GetInt(32));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(35));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(28));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(71));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(26));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(27));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(34));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(4), (ConfigurationItem)ResourceAccess.GetInt(32));
 		propertyData.Add((IPropertyEntry)propertyByte);
 	}
 
@@ -61,8 +61,8 @@ internal class DetailedPropertyProvider : CompactPropertyProvider
 	private void AddDetailHeaderProperties(List<IPropertyEntry> propertyData)
 	{
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(86));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(49));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(54));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(49));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(54));
 		propertyData.Add((IPropertyEntry)propertyByte);
 	}
 }

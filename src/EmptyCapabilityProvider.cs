@@ -51,7 +51,7 @@ class ExtendedCapabilityProvider : NullCapabilityProvider
         // five codes.
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(2),
                 (FeatureCode)ResourceAccess.GetInt(2),

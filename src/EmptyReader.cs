@@ -5,7 +5,7 @@ internal class EmptyReader : CapabilityReader
     /// <summary>
     /// A fixed address that is not built through MessageAddresses.ToAddress.
     /// </summary>
-    internal override ushort Address => (ushort)ResourceAccess.GetInt(2);
+    internal override ushort MemoryBankId => (ushort)ResourceAccess.GetInt(2);
 
     internal override MemoryBankVersion Version
     {
@@ -20,8 +20,8 @@ internal class EmptyReader : CapabilityReader
     /// No communication takes place; the completion event is raised at once, before this method
     /// returns.
     /// </summary>
-    internal override void ReadVersion(NetworkLayout.NetworkNode node, CommLayer.ICommunicationManager commManager, Utility.Types.CancellationToken cancellationToken)
+    internal override void Start(NetworkLayout.NetworkNode node, CommLayer.ICommunicationManager commManager, Utility.Types.CancellationToken cancellationToken)
     {
-        OnVersionRead();
+        Read();
     }
 }

@@ -11,12 +11,12 @@ internal class FullPropertyProvider : ExtendedPropertyProvider
 	{
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(43));
 
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(35));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(28));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(71));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(26));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(27));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(35));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(28));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(71));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(26));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(27));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
 		propertyData.Add((IPropertyEntry)propertyByte);
 	}
 
@@ -37,9 +37,9 @@ internal class FullPropertyProvider : ExtendedPropertyProvider
 	protected override void AddSummaryProperties(List<IPropertyEntry> propertyData)
 	{
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(15));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(53));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(48));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(36));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(53));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(48));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(36));
 		propertyData.Add((IPropertyEntry)propertyByte);
 	}
 }

@@ -5,5 +5,5 @@ using System.Collections.Generic;
 /// </summary>
 internal interface IItemProvider
 {
-    List<CapabilityEntry> __n5af0acca57065538ce20fc86();
+    List<CapabilityEntry> GetItems();
 }

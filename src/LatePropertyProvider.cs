@@ -10,9 +10,9 @@ internal class LatePropertyProvider : TrailingPropertySet
 	protected override void AddTrailingProperties(List<IPropertyEntry> propertyData)
 	{
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(86));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(128));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(89));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(95));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(128));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(89));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(95));
 		propertyData.Add((IPropertyEntry)propertyByte);
 	}
 }

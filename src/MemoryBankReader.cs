@@ -13,9 +13,17 @@ using Utility.Types;
 /// </summary>
 internal class MemoryBankReader : CapabilityReader
 {
+    private readonly ushort _memoryBankId;
+    private readonly Queue<CommunicationMessage> _keysToRead;
+    private CancellationToken _cancellationToken;
+    private NetworkNode _node;
+    private ICommunicationManager _commManager;
+    private int _memoryBankLastAddressableLocation;
+    private int _memoryBankContentVersion;
+
     internal MemoryBankReader(int mb, int subMb)
     {
-        _memoryBankId = MessageAddresses.CreateMemoryBank(mb, subMb);
+        _memoryBankId = MessageAddresses.ToAddress(mb, subMb);
         _keysToRead = new Queue<CommunicationMessage>();
     }
 
@@ -108,7 +116,7 @@ internal class MemoryBankReader : CapabilityReader
             return;
         }
 
-        if (message.Result == CommunicationMessage.ResultValue.Ok)
+        if (message.Result == Result.Ready)
         {
             if (message.Addr == MessageAddresses.AddressNode)
             {

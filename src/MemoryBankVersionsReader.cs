@@ -118,7 +118,7 @@ internal class MemoryBankVersionsReader
             this._keysToRead.Enqueue(new CommunicationMessage
             {
                 Node = this._node,
-                DC = memoryBank.DataContainter
+                DC = memoryBank.Address
             });
         }
 

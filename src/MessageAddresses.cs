@@ -1,16 +1,16 @@
 internal static class MessageAddresses
 {
-    internal static int DefaultBankIndex
+    internal static int AddressNode
     {
         get { return ResourceAccess.GetInt(2); }
     }
 
-    internal static int MaxBankIndex
+    internal static int AddressSecondary
     {
         get { return ResourceAccess.GetInt(14); }
     }
 
-    internal static int DefaultSubBank
+    internal static int AddressPrimary
     {
         get { return ResourceAccess.GetInt(5); }
     }

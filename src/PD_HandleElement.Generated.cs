@@ -24,7 +24,7 @@ class ThreePartCapabilityProvider : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(96),
                 (FeatureCode)ResourceAccess.GetInt(19),

@@ -52,7 +52,7 @@ class CompositeProvider : IItemProvider, IEntrySource
     {
         // Keyed by index 29, the same index as the secondary capability entry.
         var entry = new MultiValueEntry(ResourceAccess.GetInt(29));
-        entry.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
+        entry.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
         propertyData.Add(entry);
     }
 
@@ -64,8 +64,8 @@ class CompositeProvider : IItemProvider, IEntrySource
     {
         // Keyed by index 85, the same index as the lead capability entry.
         var entry = new MultiValueEntry(ResourceAccess.GetInt(85));
-        entry.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(76));
-        entry.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(74));
+        entry.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(76));
+        entry.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(74));
         propertyData.Add(entry);
     }
 
@@ -73,7 +73,7 @@ class CompositeProvider : IItemProvider, IEntrySource
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(16),
                 (FeatureCode)ResourceAccess.GetInt(17),
@@ -89,7 +89,7 @@ class CompositeProvider : IItemProvider, IEntrySource
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(29))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(59)
             }
@@ -100,7 +100,7 @@ class CompositeProvider : IItemProvider, IEntrySource
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(85))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(58),
                 (FeatureCode)ResourceAccess.GetInt(61),
@@ -140,9 +140,9 @@ class ExtendedCompositeProvider : CompositeProvider
     protected override void AddMainProperties(List<IPropertyEntry> propertyData)
     {
         var entry = new MultiValueEntry(ResourceAccess.GetInt(29));
-        entry.Values.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
-        entry.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
-        entry.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
+        entry.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
+        entry.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
+        entry.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
         propertyData.Add(entry);
     }
 
@@ -150,9 +150,9 @@ class ExtendedCompositeProvider : CompositeProvider
     {
         // Keyed by index 4, matching the trailing capability entry.
         var entry = new MultiValueEntry(ResourceAccess.GetInt(4));
-        entry.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(64));
-        entry.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(21));
-        entry.Values.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(24));
+        entry.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(64));
+        entry.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(21));
+        entry.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(24));
         propertyData.Add(entry);
     }
 
@@ -162,7 +162,7 @@ class ExtendedCompositeProvider : CompositeProvider
         // four codes.
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(4))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(2),
                 (FeatureCode)ResourceAccess.GetInt(2),
@@ -186,10 +186,10 @@ class FinalCompositeProvider : ExtendedCompositeProvider
     protected override void AddMainProperties(List<IPropertyEntry> propertyData)
     {
         var entry = new MultiValueEntry(ResourceAccess.GetInt(29));
-        entry.Values.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
-        entry.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
-        entry.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
-        entry.Values.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(77));
+        entry.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
+        entry.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
+        entry.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
+        entry.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(77));
         propertyData.Add(entry);
     }
 
@@ -201,7 +201,7 @@ class FinalCompositeProvider : ExtendedCompositeProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(85))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(58),
                 (FeatureCode)ResourceAccess.GetInt(61),

@@ -23,7 +23,7 @@ class BaseCapabilityProvider : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(102),
                 (FeatureCode)ResourceAccess.GetInt(106),
@@ -43,7 +43,7 @@ class FixedCapabilitySet : BaseCapabilityProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(102),
                 (FeatureCode)ResourceAccess.GetInt(106),

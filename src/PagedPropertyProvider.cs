@@ -15,12 +15,12 @@ internal class PagedPropertyProvider : DetailedPropertyProvider
 	private void SetPropertyData(List<IPropertyEntry> propertyData)
 	{
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(86));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(49));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(54));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(55));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(70));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(31));
-		propertyByte.Dictionary.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(41));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(49));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(54));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(55));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(70));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(31));
+		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(41));
 
 		propertyData.Add((IPropertyEntry)propertyByte);
 	}

@@ -9,8 +9,8 @@ internal class TrailingPropertySet : PropertyProviderBase2
     protected override void AddTrailingProperties(List<IPropertyEntry> propertyData)
     {
         MultiValueEntry temp = new MultiValueEntry(ResourceAccess.GetInt(86));
-        temp.Values.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(128));
-        temp.Values.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(89));
+        temp.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(128));
+        temp.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(89));
 
         propertyData.Add(temp);
     }
@@ -60,21 +60,21 @@ internal class PropertyProviderBase2 : IItemProvider, IEntrySource
         propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(40), ResourceAccess.GetInt(85), ResourceAccess.GetInt(5)));
 
         MultiValueEntry first = new MultiValueEntry(ResourceAccess.GetInt(15));
-        first.Values.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(99));
-        first.Values.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(66));
-        first.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(82));
-        first.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(83));
-        first.Values.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(84));
-        first.Values.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(107));
-        first.Values.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(1));
-        first.Values.Add(ResourceAccess.GetInt(4), (ConfigurationItem)ResourceAccess.GetInt(105));
+        first.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(99));
+        first.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(66));
+        first.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(82));
+        first.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(83));
+        first.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(84));
+        first.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(107));
+        first.IndexMap.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(1));
+        first.IndexMap.Add(ResourceAccess.GetInt(4), (ConfigurationItem)ResourceAccess.GetInt(105));
         propertyData.Add(first);
 
         propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(9), ResourceAccess.GetInt(11), ResourceAccess.GetInt(5)));
 
         MultiValueEntry second = new MultiValueEntry(ResourceAccess.GetInt(12));
-        second.Values.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(110));
-        second.Values.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(72));
+        second.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(110));
+        second.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(72));
         propertyData.Add(second);
 
         propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(90), ResourceAccess.GetInt(47), ResourceAccess.GetInt(0)));
@@ -101,7 +101,7 @@ internal class PropertyProviderBase2 : IItemProvider, IEntrySource
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(15))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(2), (FeatureCode)ResourceAccess.GetInt(2), (FeatureCode)ResourceAccess.GetInt(25)
             }

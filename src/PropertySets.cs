@@ -11,11 +11,11 @@ internal class PropertySetA : FinalCompositeProvider
         // Subclasses relist these pairs in full rather than calling base. A change here has to be
         // repeated in PropertySetB and PropertySetC.
         MultiValueEntry temp = new MultiValueEntry(ResourceAccess.GetInt(29));
-        temp.Values.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
-        temp.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
-        temp.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
-        temp.Values.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(77));
-        temp.Values.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(78));
+        temp.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
+        temp.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
+        temp.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
+        temp.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(77));
+        temp.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(78));
 
         propertyData.Add(temp);
     }
@@ -30,13 +30,13 @@ internal class PropertySetB : PropertySetA
     protected override void AddMainProperties(List<IPropertyEntry> propertyData)
     {
         MultiValueEntry temp = new MultiValueEntry(ResourceAccess.GetInt(29));
-        temp.Values.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
-        temp.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
-        temp.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
-        temp.Values.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(77));
-        temp.Values.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(78));
+        temp.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
+        temp.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
+        temp.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
+        temp.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(77));
+        temp.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(78));
         // This pair is the only addition to PropertySetA's main group.
-        temp.Values.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(79));
+        temp.IndexMap.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(79));
 
         propertyData.Add(temp);
     }
@@ -48,9 +48,9 @@ internal class PropertySetB : PropertySetA
     protected override void AddEmptyProperties(List<IPropertyEntry> propertyData)
     {
         MultiValueEntry temp = new MultiValueEntry(ResourceAccess.GetInt(4));
-        temp.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(64));
-        temp.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(21));
-        temp.Values.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(69));
+        temp.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(64));
+        temp.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(21));
+        temp.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(69));
 
         propertyData.Add(temp);
     }
@@ -66,7 +66,7 @@ internal class CapabilitySetA : PropertySetB
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(16), (FeatureCode)ResourceAccess.GetInt(17), (FeatureCode)ResourceAccess.GetInt(67),
                 (FeatureCode)ResourceAccess.GetInt(46), (FeatureCode)ResourceAccess.GetInt(101), (FeatureCode)ResourceAccess.GetInt(56),
@@ -85,13 +85,13 @@ internal class PropertySetC : CapabilitySetA
     protected override void AddMainProperties(List<IPropertyEntry> propertyData)
     {
         MultiValueEntry temp = new MultiValueEntry(ResourceAccess.GetInt(29));
-        temp.Values.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
-        temp.Values.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
-        temp.Values.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
-        temp.Values.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(77));
-        temp.Values.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(78));
-        temp.Values.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(79));
-        temp.Values.Add(ResourceAccess.GetInt(4), (ConfigurationItem)ResourceAccess.GetInt(45));
+        temp.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(20));
+        temp.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(87));
+        temp.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(63));
+        temp.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(77));
+        temp.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(78));
+        temp.IndexMap.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(79));
+        temp.IndexMap.Add(ResourceAccess.GetInt(4), (ConfigurationItem)ResourceAccess.GetInt(45));
 
         propertyData.Add(temp);
     }
@@ -107,7 +107,7 @@ internal class CapabilitySetB : PropertySetC
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(85))
         {
-            Features = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(58), (FeatureCode)ResourceAccess.GetInt(61), (FeatureCode)ResourceAccess.GetInt(65),
                 (FeatureCode)ResourceAccess.GetInt(68), (FeatureCode)ResourceAccess.GetInt(2), (FeatureCode)ResourceAccess.GetInt(62),

@@ -25,7 +25,7 @@ class SequencedCapabilityProvider : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(91),
                 (FeatureCode)ResourceAccess.GetInt(92),
@@ -37,7 +37,7 @@ class SequencedCapabilityProvider : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(7))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(94)
             }

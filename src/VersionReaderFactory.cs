@@ -17,7 +17,7 @@ internal static class VersionReaderFactory
         // Stays null when the container matches none of the branches below, and callers get that
         // null as the unknown-bank result.
         List<CapabilityEntry> result = null;
-        ushort dataContainer = memoryBank.DataContainter;
+        ushort dataContainer = memoryBank.Address;
         // Branches are tried in order and the first container match wins. Each branch hands the
         // bank version to its own resolver, which picks the list for that version.
         if (dataContainer == ResourceAccess.GetInt(112))
@@ -99,7 +99,7 @@ internal static class VersionReaderFactory
         // Stays null for a container outside this property set, which is a different set from the
         // one in CreateReaders.
         List<IPropertyEntry> result = null;
-        ushort dataContainer = memoryBank.DataContainter;
+        ushort dataContainer = memoryBank.Address;
         // Same first-match rule as CreateReaders. For the key 122 container this method calls
         // CreateDefaultTokens, not CreateDefaultItems.
         if (dataContainer == ResourceAccess.GetInt(112))

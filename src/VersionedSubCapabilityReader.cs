@@ -97,7 +97,7 @@ class VersionedSubCapabilityReader
         // Subscribes before Start, so an Update raised during Start is not missed. If readers
         // raise Update synchronously, the whole chain runs on one call stack, and the stack grows
         // with the number of sub-capabilities.
-        _currentReader.Update += ReadVersionOfCurrentSubCapability;
+        _currentReader.VersionRead2 += ReadVersionOfCurrentSubCapability;
         _currentReader.Start(_node, _commManager, _cancellationToken);
     }
 
@@ -105,7 +105,7 @@ class VersionedSubCapabilityReader
     {
         // Unsubscribes first, so a later Update from this reader instance does not re-enter the
         // handler. The same instance stays in the layout and may be started again.
-        _currentReader.Update -= ReadVersionOfCurrentSubCapability;
+        _currentReader.VersionRead2 -= ReadVersionOfCurrentSubCapability;
 
         // Cancellation takes effect only between reads. A reader's result that arrives after
         // cancellation is discarded and not added to the list.

@@ -24,7 +24,7 @@ class VirtualCapabilityProvider : IItemProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(97)
             }
@@ -42,7 +42,7 @@ class OverrideCapabilityProvider : VirtualCapabilityProvider
     {
         capabilityBytes.Add(new CapabilityEntry(ResourceAccess.GetInt(10))
         {
-            FeatureCodes = new List<FeatureCode>()
+            Capabilities = new List<FeatureCode>()
             {
                 (FeatureCode)ResourceAccess.GetInt(97),
                 (FeatureCode)ResourceAccess.GetInt(100)

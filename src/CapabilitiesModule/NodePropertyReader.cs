@@ -70,14 +70,14 @@ namespace CapabilitiesModule
 				return;
 			}
 
-			foreach (var kvp in _layout.MemoryLayoutData)
+			foreach (var kvp in _layout.Banks)
 			{
 				var key = kvp.Key;
 
 				var dc = key.Dc;
 
 				// Within a bank, entries are read in ascending offset order.
-				var list = _layout.MemoryLayoutData[key].OrderBy(x => x.MemoryOffset).ToList();
+				var list = _layout.Banks[key].OrderBy(x => x.MemoryOffset).ToList();
 
 				foreach (var word in list)
 				{
@@ -134,7 +134,7 @@ namespace CapabilitiesModule
 			else
 			{
 				// Single throws unless exactly one layout bank has this DC.
-				var structure = _layout.MemoryLayoutData.Where(x => x.Key.Dc == message.DC).Select(x=>x.Value).Single();
+				var structure = _layout.Banks.Where(x => x.Key.Dc == message.DC).Select(x=>x.Value).Single();
 
 				var propertyDefinition = structure.Find(x => x.MemoryOffset == message.Addr);
 
@@ -160,7 +160,7 @@ namespace CapabilitiesModule
 					// {0x05}, codes at bits 0 and 2 store {1} and bit 1 stores {0}.
 					var bits = new BitArray(message.Data);
 
-					foreach (var codeBit in swRevision.Codes)
+					foreach (var codeBit in swRevision.IndexMap)
 					{
 						var data = new List<byte>() { (byte)(bits[codeBit.Key] ? 1 : 0) };
 						_properties.Add(codeBit.Value, data);
