@@ -51,8 +51,8 @@ internal class CapabilitiesLoader
 
         // Subscribe before starting the read so that an event raised during the call is not
         // missed.
-        _capabilitiesReader.AllCapabilitiesRead += AllCapabilitiesReader_AllCapabilitiesRead;
-        _capabilitiesReader.ReadCapabilities();
+        _capabilitiesReader.CapabilitiesReadCompleted += AllCapabilitiesReader_AllCapabilitiesRead;
+        _capabilitiesReader.Begin();
     }
 
     private static Dictionary<MemoryBankId, int> CopyVersions(Dictionary<MemoryBankId, int> memoryBankVersions)
@@ -69,7 +69,7 @@ internal class CapabilitiesLoader
     private void AllCapabilitiesReader_AllCapabilitiesRead(object sender, EventArgs eventArgs)
     {
         // Unsubscribe first so that a repeated event cannot run the next stage twice.
-        _capabilitiesReader.AllCapabilitiesRead -= AllCapabilitiesReader_AllCapabilitiesRead;
+        _capabilitiesReader.CapabilitiesReadCompleted -= AllCapabilitiesReader_AllCapabilitiesRead;
 
         if (_cancellationToken.IsCancellationRequested)
         {
@@ -77,7 +77,7 @@ internal class CapabilitiesLoader
             return;
         }
 
-        var defaults = _capabilitiesReader.Defaults;
+        var defaults = _capabilitiesReader.Capabilities;
         var capabilites = CapabilityMapper.ResolveSubCapabilities(defaults);
         _subCapabilitiesVersionReader.VersionsRead += SubcapabilitiesVersionReader_SubcapabilitiesVersionsRead;
         _subCapabilitiesVersionReader.Initialize(capabilites);
@@ -103,7 +103,7 @@ internal class CapabilitiesLoader
             .ToList();
         SubCapabilities = intermediateResult;
 
-        var features = FeatureResultBuilder.Convert(versionedSubCapabilities);
+        var features = FeatureResultBuilder.BuildFeatures(versionedSubCapabilities);
         FeatureResults = features;
 
         // Only a wireless or wired mode entry starts the mode read. A wired-scene entry on its own
@@ -111,8 +111,8 @@ internal class CapabilitiesLoader
         if (features.Any(f => f.FeatureSettings.FeatureId == FeatureSet.ActiLumeWirelessMode.FeatureId + StringTokens.FEATURE_ID_POSTFIX) ||
             features.Any(f => f.FeatureSettings.FeatureId == FeatureSet.ActiLumeWiredMode.FeatureId + StringTokens.FEATURE_ID_POSTFIX))
         {
-            _actiLumeModeReader.ActiLumeModeRead += ActiLumeModeReader_ActiLumeModeRead;
-            _actiLumeModeReader.ReadActiLumeMode();
+            _actiLumeModeReader.ModesRead += ActiLumeModeReader_ActiLumeModeRead;
+            _actiLumeModeReader.BeginModeRead();
             return;
         }
 
@@ -121,7 +121,7 @@ internal class CapabilitiesLoader
 
     private void ActiLumeModeReader_ActiLumeModeRead(object sender, EventArgs eventArgs)
     {
-        _actiLumeModeReader.ActiLumeModeRead -= ActiLumeModeReader_ActiLumeModeRead;
+        _actiLumeModeReader.ModesRead -= ActiLumeModeReader_ActiLumeModeRead;
 
         if (_cancellationToken.IsCancellationRequested)
         {
@@ -149,7 +149,7 @@ internal class CapabilitiesLoader
 
         FeatureResults.Remove(feature);
         // With no modes read, the entry is removed and nothing replaces it.
-        foreach (var modeId in _actiLumeModeReader.Modes)
+        foreach (var modeId in _actiLumeModeReader.ActiveModes)
         {
             FeatureResults.Add(
                 new FeatureResult(

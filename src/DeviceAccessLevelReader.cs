@@ -48,7 +48,7 @@ internal class DeviceAccessLevelReader
 
         // Only device types the bank supports get a memory read. All others get the default
         // without any traffic to the device.
-        if (memoryBank.SupportsDeviceTypes(DeviceTypeMapper.MapDeviceType(hardwareVersion)))
+        if (memoryBank.SupportsProtocol(DeviceTypeMapper.MapProtocolType(hardwareVersion)))
         {
             _commManager.DataContainerRead(_node, memoryBank.Address, (byte)ResourceAccess.GetInt(4), (byte)ResourceAccess.GetInt(5), HandleReadAccessMechanismMemoryComplete);
         }

@@ -5,22 +5,22 @@ internal static class CapabilityResolver
     internal static List<CapabilityEntry> ResolveCapabilities(int version)
     {
         // The difference from the base value GetInt(5) picks the provider. Offsets 2 and 3, any
-        // negative offset and anything above 6 all fall to VersionProviderF. A new provider
+        // negative offset and anything above 6 all fall to LegacyCapabilityCatalog. A new provider
         // instance is created on every call.
         switch (version - ResourceAccess.GetInt(5))
         {
             case 0:
-                return new VersionProviderA().GetItems();
+                return new DefaultCapabilityCatalog().GetItems();
             case 1:
-                return new VersionProviderB().GetItems();
+                return new RevisedCapabilityCatalog().GetItems();
             case 4:
-                return new VersionProviderD().GetItems();
+                return new PatchedCapabilityCatalog().GetItems();
             case 5:
-                return new VersionProviderC().GetItems();
+                return new CompactCapabilityCatalog().GetItems();
             case 6:
-                return new VersionProviderE().GetItems();
+                return new FullCapabilityCatalog().GetItems();
             default:
-                return new VersionProviderF().GetItems();
+                return new LegacyCapabilityCatalog().GetItems();
         }
     }
 
@@ -33,17 +33,17 @@ internal static class CapabilityResolver
         switch (version - ResourceAccess.GetInt(5))
         {
             case 0:
-                return new VersionProviderA().GetEntries();
+                return new DefaultCapabilityCatalog().GetEntries();
             case 1:
-                return new VersionProviderB().GetEntries();
+                return new RevisedCapabilityCatalog().GetEntries();
             case 4:
-                return new VersionProviderD().GetEntries();
+                return new PatchedCapabilityCatalog().GetEntries();
             case 5:
-                return new VersionProviderC().GetEntries();
+                return new CompactCapabilityCatalog().GetEntries();
             case 6:
-                return new VersionProviderE().GetEntries();
+                return new FullCapabilityCatalog().GetEntries();
             default:
-                return new VersionProviderF().GetEntries();
+                return new LegacyCapabilityCatalog().GetEntries();
         }
     }
 }
@@ -53,19 +53,19 @@ internal static class PropertyResolver
     internal static List<IPropertyEntry> SelectProperties(int version)
     {
         // Offsets 0 to 3 map to providers A to D in order. Versions below the base, and any offset
-        // above 3, get PropertyProviderE.
+        // above 3, get FinalPropertyDataCatalog.
         switch (version - ResourceAccess.GetInt(5))
         {
             case 0:
-                return new PropertyProviderA().GetEntries();
+                return new PropertyDataCatalog().GetEntries();
             case 1:
-                return new PropertyProviderB().GetEntries();
+                return new DefaultPropertyDataCatalog().GetEntries();
             case 2:
-                return new PropertyProviderC().GetEntries();
+                return new NullPropertyDataCatalog().GetEntries();
             case 3:
-                return new PropertyProviderD().GetEntries();
+                return new SubstitutePropertyDataCatalog().GetEntries();
             default:
-                return new PropertyProviderE().GetEntries();
+                return new FinalPropertyDataCatalog().GetEntries();
         }
     }
 }

@@ -85,7 +85,7 @@ internal class MemoryBankVersionsReader
         DeviceNode node = this._node as DeviceNode;
         // The variant comes from the node's own Type and is checked for every node, DeviceNode or
         // not.
-        DeviceProtocols variant = DeviceTypeMapper.GetVariantFromType(this._node.Type);
+        DeviceProtocols variant = DeviceTypeMapper.MapProtocolType(this._node.Type);
 
         if (node != null)
         {
@@ -93,22 +93,22 @@ internal class MemoryBankVersionsReader
             currentModes.Clear();
             foreach (DeviceType deviceType in node.DeviceType)
             {
-                currentModes.Add(DeviceTypeMapper.GetVariantFromType(deviceType));
+                currentModes.Add(DeviceTypeMapper.MapDeviceType(deviceType));
             }
         }
 
         // Drops any keys still queued from an earlier pass.
         this._keysToRead.Clear();
 
-        foreach (MemoryBankId memoryBank in BankKeys.GetMemoryBankVariables(mode))
+        foreach (MemoryBankId memoryBank in BankKeys.GetBanksForMode(mode))
         {
             // A bank is queued only when it passes both the mode-list check and the variant check.
-            if (!memoryBank.IsVerifiedBy(currentModes))
+            if (!memoryBank.SupportsDeviceTypes(currentModes))
             {
                 continue;
             }
 
-            if (!memoryBank.IsVerifiedBy(variant))
+            if (!memoryBank.SupportsProtocol(variant))
             {
                 continue;
             }
@@ -177,102 +177,102 @@ internal class MemoryBankVersionsReader
             // key depends on the container.
             if (dataContainer == ResourceAccess.GetInt(112))
             {
-                this.VersionsByBank.Add(BankKeys.Bank01, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankA, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(143))
             {
-                this.VersionsByBank.Add(BankKeys.Bank02, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankB, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(142))
             {
-                this.VersionsByBank.Add(BankKeys.Bank03, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankC, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(115))
             {
-                this.VersionsByBank.Add(BankKeys.Bank04, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankD, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(13))
             {
-                this.VersionsByBank.Add(BankKeys.Bank06, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankF, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(120))
             {
-                this.VersionsByBank.Add(BankKeys.Bank07, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankG, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(121))
             {
-                this.VersionsByBank.Add(BankKeys.Bank08, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankH, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(144))
             {
-                this.VersionsByBank.Add(BankKeys.Bank10, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankJ, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(113))
             {
-                this.VersionsByBank.Add(BankKeys.Bank11, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankK, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(114))
             {
-                this.VersionsByBank.Add(BankKeys.Bank12, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankL, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(145))
             {
-                this.VersionsByBank.Add(BankKeys.Bank13, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankM, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(138))
             {
-                this.VersionsByBank.Add(BankKeys.Bank14, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankN, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(141))
             {
-                this.VersionsByBank.Add(BankKeys.Bank15, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankO, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(119))
             {
-                this.VersionsByBank.Add(BankKeys.Bank16, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankP, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(146))
             {
-                this.VersionsByBank.Add(BankKeys.Bank17, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankQ, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(139))
             {
-                this.VersionsByBank.Add(BankKeys.Bank18, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankR, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(117))
             {
-                this.VersionsByBank.Add(BankKeys.Bank19, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankS, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(111))
             {
-                this.VersionsByBank.Add(BankKeys.Bank20, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankT, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(147))
             {
-                this.VersionsByBank.Add(BankKeys.Bank21, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankU, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(118))
             {
-                this.VersionsByBank.Add(BankKeys.Bank22, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankV, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(148))
             {
-                this.VersionsByBank.Add(BankKeys.Bank23, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankW, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(140))
             {
-                this.VersionsByBank.Add(BankKeys.Bank24, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankX, message.Data[ResourceAccess.GetInt(2)]);
             }
             else if (dataContainer == ResourceAccess.GetInt(149))
             {
-                this.VersionsByBank.Add(BankKeys.Bank25, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankY, message.Data[ResourceAccess.GetInt(2)]);
             }
             else
             {
                 // Any container not listed above is stored under Bank09. Dictionary.Add throws
                 // ArgumentException on a repeated key, so a second such container, or the same
                 // bank twice in one pass, ends the chain with that exception.
-                this.VersionsByBank.Add(BankKeys.Bank09, message.Data[ResourceAccess.GetInt(2)]);
+                this.VersionsByBank.Add(BankKeys.BankI, message.Data[ResourceAccess.GetInt(2)]);
             }
         }
 

@@ -21,31 +21,31 @@ internal static class PropertyDecoder
     {
         // This mode reads only the write-protection flag and returns. Every other property on
         // deviceProperties keeps whatever it held before.
-        if (mode == CapabilitiesMode.OemWriteProtection)
+        if (mode == CapabilitiesMode.OwpOnly)
         {
-            deviceProperties.SupportsOemWriteProtection = ParseBool(propertiesAsBytes, ConfigurationItem.SupportsOemWriteProtection);
+            deviceProperties.SupportsOemWriteProtection = ParseBool(propertiesAsBytes, ConfigurationItem.SystemOemWriteProtection);
             return;
         }
 
         // MinimumDimLevel reads the same item as MinDimLvl1To10VMin further down, so both always
         // get the same value. Any item with the wrong length throws ArgumentException partway
         // through, and the properties assigned before it keep their new values.
-        deviceProperties.MinimumDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.MinDimLvl1To10VMin);
+        deviceProperties.MinimumDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.MinimumDimLevel);
 
         deviceProperties.MinimumAstValue = ParseInt(propertiesAsBytes, ConfigurationItem.MinimumAstValue);
         deviceProperties.MaximumAstValue = ParseInt(propertiesAsBytes, ConfigurationItem.MaximumAstValue);
         // Both items are read together. Either one alone or both at once decide the result.
-        deviceProperties.StoreSubmbToNvram = ParseStoreSubmbToNvram(propertiesAsBytes, ConfigurationItem.ModuleI2CwriteProperty1MTP,
-                                                                    ConfigurationItem.ModuleI2CwriteProperty2MTP);
-        deviceProperties.ResetToFactoryDefaultsEnabled = ParseBool(propertiesAsBytes, ConfigurationItem.ResetToFactoryDefaultsEnabled);
-        deviceProperties.FactoryLoggingEnabled = ParseBool(propertiesAsBytes, ConfigurationItem.FactoryLoggingEnabled);
+        deviceProperties.StoreSubmbToNvram = ParseStoreSubmbToNvram(propertiesAsBytes, ConfigurationItem.StoreSubmbToNvramViaCommandEntry,
+                                                                    ConfigurationItem.StoreSubmbToNvramViaSpecificCommandMemorybank);
+        deviceProperties.ResetToFactoryDefaultsEnabled = ParseBool(propertiesAsBytes, ConfigurationItem.ResetToFactoryDefaults);
+        deviceProperties.FactoryLoggingEnabled = ParseBool(propertiesAsBytes, ConfigurationItem.FactoryLogging);
 
         deviceProperties.AutoResetEnergyConsumedEnabled = ParseBool(propertiesAsBytes,
-                                                                    ConfigurationItem.AutoResetEnergyConsumedEnabledMtp);
+                                                                    ConfigurationItem.AutoResetEnergyConsumed);
         deviceProperties.FirmwareUpdateUsingUuFileEnabled = ParseBool(propertiesAsBytes,
-                                                                      ConfigurationItem.FirmwareUpdateUsingUuFileEnabledMTP);
-        deviceProperties.AocMinCurrent = ParseInt(propertiesAsBytes, ConfigurationItem.AocMinCurrent);
-        deviceProperties.AocMaxCurrent = ParseInt(propertiesAsBytes, ConfigurationItem.AocMaxCurrent);
+                                                                      ConfigurationItem.FirmwareUpdateUsingUuFile);
+        deviceProperties.AocMinCurrent = ParseInt(propertiesAsBytes, ConfigurationItem.MinimumNominalCurrent);
+        deviceProperties.AocMaxCurrent = ParseInt(propertiesAsBytes, ConfigurationItem.MaximumNominalCurrent);
         deviceProperties.AocEnablingMode = ParseAocEnablingMode(propertiesAsBytes, ConfigurationItem.AocEnablingMode);
 
         // Each Parse call returns null for a missing item, and that null overwrites whatever the
@@ -53,129 +53,129 @@ internal static class PropertyDecoder
         deviceProperties.MinLumen = ParseInt(propertiesAsBytes, ConfigurationItem.MinLumen);
         deviceProperties.MaxLumen = ParseInt(propertiesAsBytes, ConfigurationItem.MaxLumen);
         deviceProperties.StepSize = ParseInt(propertiesAsBytes, ConfigurationItem.StepSize);
-        deviceProperties.MaxLedVoltage = ParseInt(propertiesAsBytes, ConfigurationItem.MaxLedVoltage);
-        deviceProperties.DimStartStopDelta = ParseInt(propertiesAsBytes, ConfigurationItem.DimStartStopDelta);
+        deviceProperties.MaxLedVoltage = ParseInt(propertiesAsBytes, ConfigurationItem.MaximumLedVoltage);
+        deviceProperties.DimStartStopDelta = ParseInt(propertiesAsBytes, ConfigurationItem.DimStartDimStopMtpDelta);
 
         deviceProperties.ShutdownTemperatureMtpConfigurable = ParseBool(
-            propertiesAsBytes, ConfigurationItem.ShutdownTemperatureUseMTPconfigurableCalculation);
-        deviceProperties.MinDimLvl1To10VMin = ParseInt(propertiesAsBytes, ConfigurationItem.MinDimLvl1To10VMin);
+            propertiesAsBytes, ConfigurationItem.ShutdownTemperatureMtpConfigurable);
+        deviceProperties.MinDimLvl1To10VMin = ParseInt(propertiesAsBytes, ConfigurationItem.MinimumDimLevel);
         deviceProperties.HasLedLightEngines = ParseBool(propertiesAsBytes, ConfigurationItem.HasLedLightEngines);
-        deviceProperties.Ntc1Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.NtcSelectable1MTP);
-        deviceProperties.Ntc2Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.NtcSelectable2MTP);
+        deviceProperties.Ntc1Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.Ntc1Selectable);
+        deviceProperties.Ntc2Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.Ntc2Selectable);
 
-        deviceProperties.Ntc3Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.NtcSelectable3MTP);
-        deviceProperties.Ntc4Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.NtcSelectable4MTP);
-        deviceProperties.Ntc5Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.NtcSelectable5MTP);
-        deviceProperties.SupportsZentevikTraceability = ParseBool(propertiesAsBytes, ConfigurationItem.SupportsZentevikTraceability);
-        deviceProperties.SupportsOemReadoutProtection = ParseBool(propertiesAsBytes, ConfigurationItem.SupportsOemReadoutProtection);
+        deviceProperties.Ntc3Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.Ntc3Selectable);
+        deviceProperties.Ntc4Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.Ntc4Selectable);
+        deviceProperties.Ntc5Selectable = ParseBool(propertiesAsBytes, ConfigurationItem.Ntc5Selectable);
+        deviceProperties.SupportsZentevikTraceability = ParseBool(propertiesAsBytes, ConfigurationItem.ZentevikTraceability);
+        deviceProperties.SupportsOemReadoutProtection = ParseBool(propertiesAsBytes, ConfigurationItem.SystemOemReadoutProtection);
 
-        deviceProperties.SupportsOemWriteProtection = ParseBool(propertiesAsBytes, ConfigurationItem.SupportsOemWriteProtection);
+        deviceProperties.SupportsOemWriteProtection = ParseBool(propertiesAsBytes, ConfigurationItem.SystemOemWriteProtection);
         deviceProperties.FeatureSelling = ParseBool(propertiesAsBytes, ConfigurationItem.FeatureSelling);
         deviceProperties.OwpPerFeatureSupported = ParseBool(propertiesAsBytes, ConfigurationItem.OwpPerFeatureSupported);
         // Combines two single-byte items into one three-state value. Both items must supply
         // exactly two bytes between them.
-        deviceProperties.ShowTimeBased = ParseDynadimTimeBased(propertiesAsBytes, ConfigurationItem.Dynadim1MinTimeBasedDefaultMTP,
-                                                               ConfigurationItem.Dynadim2MinTimeBasedDefaultMTP);
-        deviceProperties.ShowFadeTime = ParseBool(propertiesAsBytes, ConfigurationItem.ShowFadeTime);
+        deviceProperties.ShowTimeBased = ParseDynadimTimeBased(propertiesAsBytes, ConfigurationItem.DynadimTimeBasedBit1,
+                                                               ConfigurationItem.DynadimTimeBasedBit2);
+        deviceProperties.ShowFadeTime = ParseBool(propertiesAsBytes, ConfigurationItem.DynadimFadeTime);
 
-        deviceProperties.ShowOverride = ParseBool(propertiesAsBytes, ConfigurationItem.ShowOverride);
-        deviceProperties.DynadimMaxNumberOfScenes = ParseInt(propertiesAsBytes, ConfigurationItem.DynidimMaxNumberOfScenes);
-        deviceProperties.LineSwitchShowFadeOptions = ParseBool(propertiesAsBytes, ConfigurationItem.LineSwitchShowFadeOptions);
+        deviceProperties.ShowOverride = ParseBool(propertiesAsBytes, ConfigurationItem.DynadimOverride);
+        deviceProperties.DynadimMaxNumberOfScenes = ParseInt(propertiesAsBytes, ConfigurationItem.DynadimMaxNumerOfScenes);
+        deviceProperties.LineSwitchShowFadeOptions = ParseBool(propertiesAsBytes, ConfigurationItem.LineSwitchFadeOnOffDelayTime);
         deviceProperties.EmergencyAllowDimmingAvailable = ParseBool(propertiesAsBytes, ConfigurationItem.EmergencyAllowDimmingAvailable);
         deviceProperties.EmergencyHasEnabled = ParseBool(propertiesAsBytes, ConfigurationItem.EmergencyHasEnabled);
 
-        deviceProperties.MinDimLvl1To10VCurveSelection = ParseBool(propertiesAsBytes, ConfigurationItem.MinDimLvl1To10VControlCurveSelectionMTP);
-        deviceProperties.MinDimLvl1To10VHasEnabled = ParseBool(propertiesAsBytes, ConfigurationItem.MinDimLvl1To10VHasEnabled);
-        deviceProperties.MinDimLvl1To10VCurvedSelectable = ParseBool(propertiesAsBytes, ConfigurationItem.MinDimLvl1To10VControlCurveCurvedSelectable);
-        deviceProperties.MinDimLvl1To8VLinearSelectable = ParseBool(propertiesAsBytes, ConfigurationItem.MinDimLvl1To8VControlCurveLinearSelectable);
-        deviceProperties.MinDimLvl1To9VLinearSelectable = ParseBool(propertiesAsBytes, ConfigurationItem.MinDimLvl1To9VControlCurveLinearSelectable);
+        deviceProperties.MinDimLvl1To10VCurveSelection = ParseBool(propertiesAsBytes, ConfigurationItem.ZtvCurveSelection);
+        deviceProperties.MinDimLvl1To10VHasEnabled = ParseBool(propertiesAsBytes, ConfigurationItem.OneToTenVoltHasEnabled);
+        deviceProperties.MinDimLvl1To10VCurvedSelectable = ParseBool(propertiesAsBytes, ConfigurationItem.OneToTenVoltCurvedSelectable);
+        deviceProperties.MinDimLvl1To8VLinearSelectable = ParseBool(propertiesAsBytes, ConfigurationItem.OneToEightVoltLinearSelectable);
+        deviceProperties.MinDimLvl1To9VLinearSelectable = ParseBool(propertiesAsBytes, ConfigurationItem.OneToNineVoltLinearSelectable);
 
-        deviceProperties.MinDimLvl1To8VLogSelectable = ParseBool(propertiesAsBytes, ConfigurationItem.MinDimLvl1To8VControlCurveLogSelectable);
+        deviceProperties.MinDimLvl1To8VLogSelectable = ParseBool(propertiesAsBytes, ConfigurationItem.OneToEightVoltLogSelectable);
         deviceProperties.MinDimLvl1To9VReversedLinearSelectable = ParseBool(
-            propertiesAsBytes, ConfigurationItem.MinDimLvl1To9VControlCurveReverseLinearSelectable);
+            propertiesAsBytes, ConfigurationItem.OneToNineVoltReversedLinearSelectable);
         deviceProperties.MinDimLvl0To5VReversedLinearSelectable = ParseBool(
-            propertiesAsBytes, ConfigurationItem.MinDimLvl0To5VControlCurveReverseLinearSelectable);
-        deviceProperties.HasDimToOff = ParseBool(propertiesAsBytes, ConfigurationItem.HasDimToOff);
+            propertiesAsBytes, ConfigurationItem.ZeroToFiveVoltReversedLinearSelectable);
+        deviceProperties.HasDimToOff = ParseBool(propertiesAsBytes, ConfigurationItem.OneTo10VoltDimToOff);
         deviceProperties.CctMode = ParseCctMode(propertiesAsBytes, ConfigurationItem.CctMode);
 
         deviceProperties.CctStepSize = ParseInt(propertiesAsBytes, ConfigurationItem.CctStepSize);
         deviceProperties.CctPhysicalMin = ParseInt(propertiesAsBytes, ConfigurationItem.CctPhysicalMin);
         deviceProperties.CctPhysicalMax = ParseInt(propertiesAsBytes, ConfigurationItem.CctPhysicalMax);
         deviceProperties.CctTotalList = ParseInt(propertiesAsBytes, ConfigurationItem.CctTotalList);
-        deviceProperties.CctValue1 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue1);
+        deviceProperties.CctValue1 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue1);
 
-        deviceProperties.CctValue2 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue2);
-        deviceProperties.CctValue3 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue3);
-        deviceProperties.CctValue4 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue4);
-        deviceProperties.CctValue5 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue5);
-        deviceProperties.CctValue6 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue6);
+        deviceProperties.CctValue2 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue2);
+        deviceProperties.CctValue3 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue3);
+        deviceProperties.CctValue4 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue4);
+        deviceProperties.CctValue5 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue5);
+        deviceProperties.CctValue6 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue6);
 
-        deviceProperties.CctValue7 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue7);
-        deviceProperties.CctValue8 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue8);
-        deviceProperties.CctValue9 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue9);
-        deviceProperties.CctValue10 = ParseInt(propertiesAsBytes, ConfigurationItem.CctValue10);
+        deviceProperties.CctValue7 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue7);
+        deviceProperties.CctValue8 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue8);
+        deviceProperties.CctValue9 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue9);
+        deviceProperties.CctValue10 = ParseInt(propertiesAsBytes, ConfigurationItem.CctListValue10);
         deviceProperties.ShowNtcOnLedSetWarningOnAocTab = ParseBool(propertiesAsBytes, ConfigurationItem.ShowNtcOnLedSetWarningOnAocTab);
 
-        deviceProperties.ShowAocWarningOnNtcOnLedSetTab = ParseBool(propertiesAsBytes, ConfigurationItem.ShowAOCwarningOnNtcOnLedSetTab);
-        deviceProperties.LedSetMinResistorValue = ParseInt(propertiesAsBytes, ConfigurationItem.LedSetMinResistorValue);
-        deviceProperties.LedSetMaxResistorValue = ParseInt(propertiesAsBytes, ConfigurationItem.LedSetMaxResistorValue);
+        deviceProperties.ShowAocWarningOnNtcOnLedSetTab = ParseBool(propertiesAsBytes, ConfigurationItem.ShowAocWarningOnNtcOnLedSetTab);
+        deviceProperties.LedSetMinResistorValue = ParseInt(propertiesAsBytes, ConfigurationItem.MinimumLedSetResistorValue);
+        deviceProperties.LedSetMaxResistorValue = ParseInt(propertiesAsBytes, ConfigurationItem.MaximumLedSetResistorValue);
         deviceProperties.ResetToFactoryDefaultsViaCommand = ParseBool(propertiesAsBytes, ConfigurationItem.ResetToFactoryDefaultsViaCommand);
-        deviceProperties.HideEnable = ParseBool(propertiesAsBytes, ConfigurationItem.HideEnable);
+        deviceProperties.HideEnable = ParseBool(propertiesAsBytes, ConfigurationItem.DriverTemperatureGuardHideEnable);
 
-        deviceProperties.DtlHideShutdown = ParseBool(propertiesAsBytes, ConfigurationItem.DtlHideShutdown);
-        deviceProperties.DtlHideStopDim = ParseBool(propertiesAsBytes, ConfigurationItem.DtlHideStopDim);
-        deviceProperties.MaxStartDim = ParseInt(propertiesAsBytes, ConfigurationItem.MaxStartDim);
-        deviceProperties.MaxStopDim = ParseInt(propertiesAsBytes, ConfigurationItem.MaxStopDim);
-        deviceProperties.MaxShutDown = ParseInt(propertiesAsBytes, ConfigurationItem.MaxShutDown);
+        deviceProperties.DtlHideShutdown = ParseBool(propertiesAsBytes, ConfigurationItem.DriverTemperatureLimitHideLampOff);
+        deviceProperties.DtlHideStopDim = ParseBool(propertiesAsBytes, ConfigurationItem.DriverTemperatureLimitHideStopDim);
+        deviceProperties.MaxStartDim = ParseInt(propertiesAsBytes, ConfigurationItem.TemperatureMaxStart);
+        deviceProperties.MaxStopDim = ParseInt(propertiesAsBytes, ConfigurationItem.TemperatureMaxEnd);
+        deviceProperties.MaxShutDown = ParseInt(propertiesAsBytes, ConfigurationItem.TemperatureMaxShutDown);
 
         // A missing interface flag counts the same as false. Only an explicit true adds an entry,
         // and entries always appear in the order of the checks below.
         List<string> casIds = new List<string>();
-        bool? isMins = ParseBool(propertiesAsBytes, ConfigurationItem.IsMinutes);
+        bool? isMins = ParseBool(propertiesAsBytes, ConfigurationItem.CisDynadim);
         if (isMins == true)
         {
             casIds.Add(Utility.FeatureSet.Dynadim.FeatureId);
         }
-        if (ParseBool(propertiesAsBytes, ConfigurationItem.IsCustomInterface) == true)
+        if (ParseBool(propertiesAsBytes, ConfigurationItem.CisDali) == true)
         {
             casIds.Add(Strings.LocalizedString2);
         }
-        if (ParseBool(propertiesAsBytes, ConfigurationItem.IsStepDimming) == true)
+        if (ParseBool(propertiesAsBytes, ConfigurationItem.CisOneToTenVolt) == true)
         {
             casIds.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.FeatureId);
         }
-        if (ParseBool(propertiesAsBytes, ConfigurationItem.IsTouch) == true)
+        if (ParseBool(propertiesAsBytes, ConfigurationItem.CisTouchAndDim) == true)
         {
             casIds.Add(Utility.FeatureSet.TouchAndDim.FeatureId);
         }
-        if (ParseBool(propertiesAsBytes, ConfigurationItem.IsLine) == true)
+        if (ParseBool(propertiesAsBytes, ConfigurationItem.CisLineSwitch) == true)
         {
             casIds.Add(Utility.FeatureSet.LineSwitch.FeatureId);
         }
-        if (ParseBool(propertiesAsBytes, ConfigurationItem.IsAmp) == true)
+        if (ParseBool(propertiesAsBytes, ConfigurationItem.CisAmpDim) == true)
         {
             casIds.Add(Utility.FeatureSet.AmpDim.FeatureId);
         }
-        if (ParseBool(propertiesAsBytes, ConfigurationItem.IsLumiSteps) == true)
+        if (ParseBool(propertiesAsBytes, ConfigurationItem.CisLumistep) == true)
         {
             casIds.Add(Utility.FeatureSet.LumiStep.FeatureId);
         }
-        if (ParseBool(propertiesAsBytes, ConfigurationItem.IsNonLine) == true)
+        if (ParseBool(propertiesAsBytes, ConfigurationItem.CisCodedMains) == true)
         {
             casIds.Add(Utility.FeatureSet.CodedMains.FeatureId);
         }
         // Always assigns a new list, which is empty when no interface flag is true, so any earlier
         // list is replaced.
         deviceProperties.AvailableInterfaces = casIds;
-        deviceProperties.BiMinDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.Bi1MinDimLevelMTP);
-        deviceProperties.BiMaxDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.Bi1MaxDimLevelMTP);
-        deviceProperties.TriLine1MinDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.Tri1LinePresenceMinLevel);
-        deviceProperties.TriLine1MaxDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.Tri1LinePresenceMaxLevel);
+        deviceProperties.BiMinDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.BiMinDimLevel);
+        deviceProperties.BiMaxDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.BiMaxDimLevel);
+        deviceProperties.TriLine1MinDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.TriLine1MinDimLevel);
+        deviceProperties.TriLine1MaxDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.TriLine1MaxDimLevel);
 
-        deviceProperties.TriLine2MinDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.Tri2LinePresenceMinLevel);
-        deviceProperties.TriLine2MaxDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.Tri2LinePresenceMaxLevel);
+        deviceProperties.TriLine2MinDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.TriLine2MinDimLevel);
+        deviceProperties.TriLine2MaxDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.TriLine2MaxDimLevel);
         deviceProperties.StepDimmingHasEnabled = ParseBool(propertiesAsBytes, ConfigurationItem.StepDimmingHasEnabled);
-        deviceProperties.MaxPowerLevel = ParseInt(propertiesAsBytes, ConfigurationItem.MaxPowerLevel);
+        deviceProperties.MaxPowerLevel = ParseInt(propertiesAsBytes, ConfigurationItem.SrLoadSpecificationMaxPowerLimit);
         deviceProperties.MultiChannelMaxNumberOfChannels = ParseInt(propertiesAsBytes, ConfigurationItem.MultiChannelMaxNumberOfChannels);
 
         deviceProperties.MultiChannelAocMaxCurrentSum = ParseInt(propertiesAsBytes, ConfigurationItem.MultiChannelAocMaxCurrentSum);
@@ -215,10 +215,10 @@ internal static class PropertyDecoder
 
         // Read with ParseByte, so a longer entry is accepted and only its first byte is used.
         deviceProperties.NrOfDmxPersonalities = ParseByte(propertiesAsBytes, ConfigurationItem.NrOfDmxPersonalities);
-        deviceProperties.HasSrPsuCurrentSelect = ParseBool(propertiesAsBytes, ConfigurationItem.HasSrPsuCurrentSelect);
-        deviceProperties.HasSrPsuAutoDisable = ParseBool(propertiesAsBytes, ConfigurationItem.HasSrPsuAutoDisable);
-        deviceProperties.HasSrPsuHeartBeat = ParseBool(propertiesAsBytes, ConfigurationItem.HasSrPsuHeartBeat);
-        deviceProperties.HasSrPsuLastGasp = ParseBool(propertiesAsBytes, ConfigurationItem.HasSrPsuLastGasp);
+        deviceProperties.HasSrPsuCurrentSelect = ParseBool(propertiesAsBytes, ConfigurationItem.SrPsuCurrentSelect);
+        deviceProperties.HasSrPsuAutoDisable = ParseBool(propertiesAsBytes, ConfigurationItem.SrPsuAutoDisable);
+        deviceProperties.HasSrPsuHeartBeat = ParseBool(propertiesAsBytes, ConfigurationItem.SrPsuHeartBeat);
+        deviceProperties.HasSrPsuLastGasp = ParseBool(propertiesAsBytes, ConfigurationItem.SrPsuLastGasp);
 
         deviceProperties.CctMinimumAoc = ParseUshort(propertiesAsBytes, ConfigurationItem.CctMinimumAoc);
         deviceProperties.CctMaximumAoc = ParseUshort(propertiesAsBytes, ConfigurationItem.CctMaximumAoc);
@@ -297,7 +297,7 @@ internal static class PropertyDecoder
         // that item is passed first, as ApplyProperties does.
         if (bytes.Count == 1)
         {
-            if (propertiesAsBytes.ContainsKey(ConfigurationItem.ModuleI2CwriteProperty1MTP))
+            if (propertiesAsBytes.ContainsKey(ConfigurationItem.StoreSubmbToNvramViaCommandEntry))
             {
                 return bytes[0] == 1 ? StoreSubmbToNvram.ViaCommandEntry : StoreSubmbToNvram.NotSupported;
             }

@@ -47,10 +47,10 @@ namespace CapabilitiesModule
             switch (accessMechanismByte)
             {
                 case 0:
-                    DeviceAccessMechanism = AccessMechanism.Test;
+                    DeviceAccessMechanism = AccessMechanism.SimplePassword;
                     break;
                 case 1:
-                    DeviceAccessMechanism = AccessMechanism.Factory;
+                    DeviceAccessMechanism = AccessMechanism.ExtendedPassword;
                     break;
                 case 2:
                 // Any value other than the two recognised ones, including 2, maps to None.

@@ -35,7 +35,7 @@ namespace CapabilitiesModule
 			_cancellationToken = cancellationToken;
 
 			var layoutBuilder = new LayoutBuilder(memoryBankVersions);
-			_layout = layoutBuilder.BuildMemoryLayout(node, propertiesToFilter);
+			_layout = layoutBuilder.FilterBanksForNode(node, propertiesToFilter);
 		}
 		#endregion
 
@@ -74,15 +74,15 @@ namespace CapabilitiesModule
 			{
 				var key = kvp.Key;
 
-				var dc = key.Dc;
+				var dc = key.Address;
 
 				// Within a bank, entries are read in ascending offset order.
-				var list = _layout.Banks[key].OrderBy(x => x.MemoryOffset).ToList();
+				var list = _layout.Banks[key].OrderBy(x => x.Address).ToList();
 
 				foreach (var word in list)
 				{
-					var message = new CommunicationMessage {Node = _node, DC = dc, Addr = (byte) word.MemoryOffset};
-					_keysToRead.Enqueue(new PendingRead(message, word.MemoryLength));
+					var message = new CommunicationMessage {Node = _node, DC = dc, Addr = (byte) word.Address};
+					_keysToRead.Enqueue(new PendingRead(message, word.Length));
 				}
 			}
 
@@ -134,9 +134,9 @@ namespace CapabilitiesModule
 			else
 			{
 				// Single throws unless exactly one layout bank has this DC.
-				var structure = _layout.Banks.Where(x => x.Key.Dc == message.DC).Select(x=>x.Value).Single();
+				var structure = _layout.Banks.Where(x => x.Key.Address == message.DC).Select(x=>x.Value).Single();
 
-				var propertyDefinition = structure.Find(x => x.MemoryOffset == message.Addr);
+				var propertyDefinition = structure.Find(x => x.Address == message.Addr);
 
 				var memoryStructure = propertyDefinition as PropertyEntry;
 
