@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using CommLayer;
+using NetworkLayout;
+using Utility.Types;
+
+// The device stand-in with a memory image the test fills; it records the containers it was asked
+// for and can request cancellation once a given number of reads have been answered.
+internal class TestDevice : ICommunicationManager
+{
+    private readonly Dictionary<ushort, byte[]> _image = new Dictionary<ushort, byte[]>();
+    private readonly MemoryImageDevice _device;
+
+    internal TestDevice()
+    {
+        _device = new MemoryImageDevice(_image);
+    }
+
+    internal List<ushort> Reads { get; } = new List<ushort>();
+
+    internal CancellationToken Token { get; } = new CancellationToken();
+
+    internal int CancelAfterReads { get; set; } = -1;
+
+    internal byte[] Container(int dataContainer)
+    {
+        byte[] bytes;
+        if (!_image.TryGetValue((ushort)dataContainer, out bytes))
+        {
+            _image[(ushort)dataContainer] = bytes = new byte[256];
+        }
+        return bytes;
+    }
+
+    internal static DeviceNode Node()
+    {
+        return new DeviceNode
+        {
+            Type = (ProtocolType)ResourceAccess.GetInt(5),
+            DeviceType = new List<DeviceType> { (DeviceType)ResourceAccess.GetInt(5) }
+        };
+    }
+
+    public void DataContainerRead(NetworkNode node, ushort dataContainer, byte address, byte size,
+                                  Action<CommunicationMessage> callback, object transactionIdCallback = null)
+    {
+        Reads.Add(dataContainer);
+        if (Reads.Count == CancelAfterReads)
+        {
+            Token.IsCancellationRequested = true;
+        }
+        _device.DataContainerRead(node, dataContainer, address, size, callback, transactionIdCallback);
+    }
+}
