@@ -16,24 +16,23 @@ internal static class fj
 
     /// <summary>
     /// Fixed tables: literals 0-143 take 8 bits, 144-255 take 9, 256-279 take 7 and 280-287 take
-    /// 8; all 32 distance codes take 5 bits.
+    /// 8; all 32 distance codes take 5 bits. Built once; decoding only reads the trees.
     /// </summary>
-    internal static HuffmanTables qz
+    internal static readonly HuffmanTables qz = BuildFixedTables();
+
+    private static HuffmanTables BuildFixedTables()
     {
-        get
+        int[] literals = new int[288];
+        for (int i = 0; i < 288; i++)
         {
-            int[] literals = new int[288];
-            for (int i = 0; i < 288; i++)
-            {
-                literals[i] = i < 144 ? 8 : i < 256 ? 9 : i < 280 ? 7 : 8;
-            }
-            int[] distances = new int[32];
-            for (int i = 0; i < 32; i++)
-            {
-                distances[i] = 5;
-            }
-            return rf(rf(literals), rf(distances));
+            literals[i] = i < 144 ? 8 : i < 256 ? 9 : i < 280 ? 7 : 8;
         }
+        int[] distances = new int[32];
+        for (int i = 0; i < 32; i++)
+        {
+            distances[i] = 5;
+        }
+        return rf(rf(literals), rf(distances));
     }
 
     internal static void rf(int symbol, out int length, out int extraBits)
