@@ -8,12 +8,7 @@ using Xunit;
 
 public class CapabilitiesTests
 {
-    private static readonly int Bank = ResourceAccess.GetInt(112);
-
-    private static Dictionary<MemoryBankId, int> Versions()
-    {
-        return new Dictionary<MemoryBankId, int> { { new MemoryBankId((ushort)Bank), ResourceAccess.GetInt(5) } };
-    }
+    private static readonly int Bank = TestDevice.Bank;
 
     private static VersionedSubCapability Cap(int subCapability, int lastLocation, int version, int mb, int subMb)
     {
@@ -32,7 +27,7 @@ public class CapabilitiesTests
 
     private static (int loaded, CapabilitiesLoader loader) Load(TestDevice device)
     {
-        var loader = new CapabilitiesLoader(TestDevice.Node(), device, Versions(), device.Token);
+        var loader = new CapabilitiesLoader(TestDevice.Node(), device, TestDevice.Versions(), device.Token);
         int loaded = 0;
         loader.FeaturesLoaded += (s, e) => loaded++;
         loader.BeginLoad();
@@ -103,7 +98,7 @@ public class CapabilitiesTests
     [Fact]
     public void BankIndexKeepsMatchingBanksAndFiltersCapabilities()
     {
-        var index = new MemoryBankCapabilityIndex(Versions());
+        var index = new MemoryBankCapabilityIndex(TestDevice.Versions());
         var requested = (FeatureCode)ResourceAccess.GetInt(15);
 
         CapabilityIndex all = index.GetBanksForNode(TestDevice.Node());

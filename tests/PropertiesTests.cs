@@ -7,7 +7,7 @@ using Xunit;
 
 public class PropertiesTests
 {
-    private static readonly int Bank = ResourceAccess.GetInt(112);
+    private static readonly int Bank = TestDevice.Bank;
 
     private static void SetBit(TestDevice device, int address, int index)
     {
@@ -16,8 +16,7 @@ public class PropertiesTests
 
     private static (int completed, DeviceProperties props) Load(TestDevice device, CapabilitiesMode mode = CapabilitiesMode.Default, List<ConfigurationItem> filter = null)
     {
-        var versions = new Dictionary<MemoryBankId, int> { { new MemoryBankId((ushort)Bank), ResourceAccess.GetInt(5) } };
-        var loader = new PropertiesLoader(TestDevice.Node(), device, versions, device.Token, mode, filter);
+        var loader = new PropertiesLoader(TestDevice.Node(), device, TestDevice.Versions(), device.Token, mode, filter);
         var props = new DeviceProperties();
         int completed = 0;
         loader.ReadCompleted += (s, e) => completed++;

@@ -32,6 +32,14 @@ internal class TestDevice : ICommunicationManager
         return bytes;
     }
 
+    // The properties and capabilities bank the tests read, at the version its catalogs start from.
+    internal static readonly int Bank = ResourceAccess.GetInt(112);
+
+    internal static Dictionary<MemoryBankId, int> Versions()
+    {
+        return new Dictionary<MemoryBankId, int> { { new MemoryBankId((ushort)Bank), ResourceAccess.GetInt(5) } };
+    }
+
     internal static DeviceNode Node()
     {
         return new DeviceNode
