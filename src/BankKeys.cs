@@ -182,6 +182,7 @@ internal static class BankKeys
             BankJ,
             BankM,
             BankN,
+            BankO,
             BankP,
             BankQ,
             BankR,

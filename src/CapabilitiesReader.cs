@@ -151,8 +151,10 @@ internal class CapabilitiesReader
 
         BitArray data = new BitArray(message.Data);
 
+        // A reply of another length adds nothing, and reading goes on with the next address.
         if (data.Length != ResourceAccess.GetInt(6))
         {
+            SendRequestForCapabilities();
             return;
         }
 
@@ -200,7 +202,7 @@ internal class CapabilitiesReader
         {
             if (CheckIfCancelled())
             {
-                break;
+                return;
             }
 
             _keysToRead.Enqueue(new CommunicationMessage { Node = _node, DC = memoryBankType.Address, Addr = 0 });

@@ -44,8 +44,10 @@ internal class CompositeReader : CapabilityReader
 
     private void ReadDone(object sender, EventArgs eventArgs)
     {
-        // The entry is taken from the reader at index _readersRead, not from sender.
-        _memoryBanksRead.Add(new Tuple<ushort, CapabilitiesModule.MemoryBankVersion>(_readerList[_readersRead].MemoryBankId, _readerList[_readersRead].Version));
+        // The entry is taken from the reader that finished, so the results are listed in the order
+        // the readers finish.
+        CapabilityReader reader = (CapabilityReader)sender;
+        _memoryBanksRead.Add(new Tuple<ushort, CapabilitiesModule.MemoryBankVersion>(reader.MemoryBankId, reader.Version));
 
         // base.Read runs before the increment, so MemoryBankId and Version still index the last
         // entry meanwhile; with no readers it never runs.

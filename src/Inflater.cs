@@ -151,8 +151,7 @@ internal sealed class Inflater
             {
                 if (this.storedRemaining > 0)
                 {
-                    int chunk = Math.Min(count, this.storedRemaining);
-                    this.input.ReadBytes(buffer, offset, chunk);
+                    int chunk = this.input.ReadBytes(buffer, offset, Math.Min(count, this.storedRemaining));
                     this.window.Write(buffer, offset, chunk);
                     this.storedRemaining -= chunk;
                     count -= chunk;
@@ -427,12 +426,14 @@ internal sealed class Inflater
 
         /// <summary>
         /// Reads straight from the stream, bypassing the bit buffer, so the caller must align
-        /// first. Position advances by the bytes actually returned, times 8.
+        /// first. Position advances by the bytes actually returned, times 8, and that count is
+        /// returned, since a stream may return fewer bytes than asked for.
         /// </summary>
-        internal void ReadBytes(byte[] buffer, int offset, int count)
+        internal int ReadBytes(byte[] buffer, int offset, int count)
         {
             int read = this.stream.Read(buffer, offset, count);
             this.Position += (long)(read << 3);
+            return read;
         }
     }
 

@@ -39,7 +39,7 @@ public class BankVersionTests
     }
 
     [Fact]
-    public void CompositeReaderListsEachReadersResultInOrder()
+    public void CompositeReaderListsEachReadersResultInTheOrderTheyFinish()
     {
         int mb = ResourceAccess.GetInt(19), subMb = ResourceAccess.GetInt(5);
         var device = DeviceWithBank(mb, subMb, 3, 7, MessageAddresses.AddressSecondary);
@@ -51,6 +51,19 @@ public class BankVersionTests
         Assert.Equal(new MemoryBankVersion(3, 7), composite.ReadResults[0].Item2);
         Assert.Equal((ushort)ResourceAccess.GetInt(2), composite.ReadResults[1].Item1);
         Assert.Equal(new MemoryBankVersion(ResourceAccess.GetInt(2), ResourceAccess.GetInt(2)), composite.ReadResults[1].Item2);
+
+        // A device that answers later: the empty reader finishes first and its result is listed
+        // first, with each result kept with the reader that read it.
+        device.HeldAnswers = new Queue<Action>();
+        composite.Start(TestDevice.Node(), device, device.Token);
+        while (device.HeldAnswers.Count > 0)
+        {
+            device.HeldAnswers.Dequeue()();
+        }
+        Assert.Equal((ushort)ResourceAccess.GetInt(2), composite.ReadResults[0].Item1);
+        Assert.Equal(new MemoryBankVersion(ResourceAccess.GetInt(2), ResourceAccess.GetInt(2)), composite.ReadResults[0].Item2);
+        Assert.Equal(MessageAddresses.ToAddress(mb, subMb), composite.ReadResults[1].Item1);
+        Assert.Equal(new MemoryBankVersion(3, 7), composite.ReadResults[1].Item2);
     }
 
     [Fact]
@@ -103,6 +116,14 @@ public class BankVersionTests
             Assert.Empty(device.Reads);
             Assert.Empty(reader.VersionsByBank);
         }
+    }
+
+    [Fact]
+    public void EveryBankTheVersionsReaderStoresIsAskedForOutsideTheSingleBankMode()
+    {
+        var asked = BankKeys.GetBanksForMode(CapabilitiesMode.Default).ConvertAll(bank => bank.Address);
+
+        Assert.Contains(BankKeys.BankO.Address, asked);
     }
 
     [Fact]

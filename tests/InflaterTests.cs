@@ -76,6 +76,26 @@ public class InflaterTests
         Assert.Equal(repeated, Decompress(fixedStream));
     }
 
+    // A stream that hands out at most 1000 bytes a call, as a network stream may.
+    private class TrickleStream : MemoryStream
+    {
+        internal TrickleStream(byte[] data) : base(data) { }
+
+        public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, Math.Min(count, 1000));
+    }
+
+    [Fact]
+    public void StoredBlocksFromAStreamThatReturnsFewerBytesInflateToTheOriginalBytes()
+    {
+        byte[] raw = new byte[5000];
+        new Random(3).NextBytes(raw);
+        var output = new MemoryStream();
+
+        Inflater.Decompress(new TrickleStream(StoredBlocks(raw).Concat(Compress(new byte[] { 1 }, out _)).ToArray()), output);
+
+        Assert.Equal(raw.Concat(new byte[] { 1 }), output.ToArray());
+    }
+
     [Fact]
     public void SmallReadsResumeABackReferenceAcrossCalls()
     {

@@ -5,7 +5,8 @@ using NetworkLayout;
 using Utility.Types;
 
 // The device stand-in with a memory image the test fills; it records the containers it was asked
-// for and can request cancellation once a given number of reads have been answered.
+// for, can request cancellation once a given number of reads have been answered, and can hold
+// its answers until the test runs them, as a device that answers later does.
 internal class TestDevice : ICommunicationManager
 {
     private readonly Dictionary<ushort, byte[]> _image = new Dictionary<ushort, byte[]>();
@@ -21,6 +22,8 @@ internal class TestDevice : ICommunicationManager
     internal CancellationToken Token { get; } = new CancellationToken();
 
     internal int CancelAfterReads { get; set; } = -1;
+
+    internal Queue<Action> HeldAnswers { get; set; }
 
     internal byte[] Container(int dataContainer)
     {
@@ -56,6 +59,11 @@ internal class TestDevice : ICommunicationManager
         if (Reads.Count == CancelAfterReads)
         {
             Token.IsCancellationRequested = true;
+        }
+        if (HeldAnswers != null)
+        {
+            HeldAnswers.Enqueue(() => _device.DataContainerRead(node, dataContainer, address, size, callback, transactionIdCallback));
+            return;
         }
         _device.DataContainerRead(node, dataContainer, address, size, callback, transactionIdCallback);
     }
