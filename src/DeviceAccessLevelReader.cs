@@ -17,6 +17,7 @@ internal class DeviceAccessLevelReader
     private readonly ICommunicationManager _commManager;
     private readonly CancellationToken _cancellationToken;
     private DeviceProperties _deviceProperties;
+    private bool _determined;
 
     internal DeviceAccessLevelReader(NetworkNode node, ICommunicationManager commManager, CancellationToken cancellationToken)
     {
@@ -34,6 +35,7 @@ internal class DeviceAccessLevelReader
     internal void ApplyDeviceProperties(DeviceProperties deviceProperties)
     {
         _deviceProperties = deviceProperties;
+        _determined = false;
 
         // On cancellation the event still fires, so listeners waiting on it are not left hanging;
         // the properties stay as passed in.
@@ -100,6 +102,13 @@ internal class DeviceAccessLevelReader
 
     private void AccessHelper()
     {
+        // The event is raised once for each ApplyDeviceProperties, whichever path gets here first.
+        if (_determined)
+        {
+            return;
+        }
+
+        _determined = true;
         if (null != AccessLevelWasDetermined)
         {
             AccessLevelWasDetermined(this, new EventArgs());

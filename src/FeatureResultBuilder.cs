@@ -922,12 +922,9 @@ internal static class FeatureResultBuilder
     }
 
     /// <summary>
-    /// Returns true when the number of reported capabilities that match some row of the layout
-    /// equals the number of rows. Matches are counted per reported item, not per distinct row. The
-    /// result therefore means "every row is present" only while the input lists each capability at
-    /// most once. If two reported items match the same row they count twice, and a row that is
-    /// missing can go unnoticed. An empty layout always gives true. Reported items that match no
-    /// row never affect the result.
+    /// Returns true when every row of the layout is matched by some reported capability. Matches are
+    /// counted per distinct row, so a capability reported twice counts once. An empty layout always
+    /// gives true. Reported items that match no row never affect the result.
     /// </summary>
     private static bool ContainsAllEntries(List<VersionedSubCapability> versionedSubCapabilities, List<LayoutEntry> layout)
     {
@@ -948,9 +945,7 @@ internal static class FeatureResultBuilder
             }
         }
 
-        // Example: a layout of two rows and an input that reports the first row's capability twice
-        // and never the second gives 2 == 2, which is true.
-        return foundEntries.Count == layout.Count;
+        return foundEntries.Distinct().Count() == layout.Count;
     }
 
     /// <summary>

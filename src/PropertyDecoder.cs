@@ -229,10 +229,9 @@ internal static class PropertyDecoder
         List<byte> testIdMask;
         if (TryGetBytes(propertiesAsBytes, ConfigurationItem.LptTestIdMask, out testIdMask))
         {
-            // Reverse works in place on the list object held in the dictionary. The stored entry
-            // and LptTestIdMask therefore share one reversed list, and applying the same
-            // dictionary a second time restores the original order. For example, [0x01, 0x02]
-            // becomes [0x02, 0x01].
+            // A reversed copy, so the list held in the dictionary keeps its order. For example,
+            // [0x01, 0x02] becomes [0x02, 0x01].
+            testIdMask = new List<byte>(testIdMask);
             testIdMask.Reverse();
             deviceProperties.LptTestIdMask = testIdMask;
         }
