@@ -124,7 +124,7 @@ internal sealed class Inflater
             else if (this.blockType == 2)
             {
                 this.storedRemaining = 0;
-                this.tables = fj.qz;
+                this.tables = HuffmanTableBuilder.FixedTables;
                 this.endOfBlock = false;
             }
             else if (this.blockType == 4)
@@ -133,7 +133,7 @@ internal sealed class Inflater
                 RangePair[] distances;
                 this.ReadDynamicTables(this.input, out literals, out distances);
                 this.storedRemaining = 0;
-                this.tables = fj.rf(literals, distances);
+                this.tables = HuffmanTableBuilder.BuildTables(literals, distances);
                 this.endOfBlock = false;
             }
             this.lastPosition = this.input.Position;
@@ -263,7 +263,7 @@ internal sealed class Inflater
         {
             int length;
             int extraBits;
-            fj.rf(symbol, out length, out extraBits);
+            HuffmanTableBuilder.GetLength(symbol, out length, out extraBits);
             if (extraBits > 0)
             {
                 return length + input.ReadBits(extraBits);
@@ -277,8 +277,8 @@ internal sealed class Inflater
         private static int DecodeDistance(Inflater.BitReader input, HuffmanNode table)
         {
             int code = DecodeSymbol(input, table);
-            int distance = fj.rd[code];
-            int extraBits = fj.re[code];
+            int distance = HuffmanTableBuilder.DistanceBase[code];
+            int extraBits = HuffmanTableBuilder.DistanceExtraBits[code];
             if (extraBits <= 0)
             {
                 return distance;
@@ -297,13 +297,13 @@ internal sealed class Inflater
             int literalCount = input.ReadBits(5) + 257;
             int distanceCount = input.ReadBits(5) + 1;
             int codeLengthCount = input.ReadBits(4) + 4;
-            int[] order = fj.ra;
+            int[] order = HuffmanTableBuilder.CodeLengthOrder;
             int[] codeLengths = new int[19];
             for (int i = 0; i < codeLengthCount; i++)
             {
                 codeLengths[order[i]] = input.ReadBits(3);
             }
-            HuffmanNode codeLengthTree = fj.xj(fj.rf(codeLengths));
+            HuffmanNode codeLengthTree = HuffmanTableBuilder.BuildTree(HuffmanTableBuilder.FromCodeLengths(codeLengths));
             // Literal and distance lengths are read as one sequence, so a repeat run may cross
             // from one set into the other; the sequence is split afterwards.
             int[] lengths = ReadCodeLengths(input, codeLengthTree, literalCount + distanceCount);
@@ -312,13 +312,13 @@ internal sealed class Inflater
             {
                 literals[i].High = lengths[i];
             }
-            fj.rf(literals);
+            HuffmanTableBuilder.AssignCanonicalCodes(literals);
             distances = new RangePair[distanceCount];
             for (int i = 0; i < distanceCount; i++)
             {
                 distances[i].High = lengths[i + literalCount];
             }
-            fj.rf(distances);
+            HuffmanTableBuilder.AssignCanonicalCodes(distances);
         }
 
         /// <summary>
@@ -432,7 +432,7 @@ internal sealed class Inflater
         internal int ReadBytes(byte[] buffer, int offset, int count)
         {
             int read = this.stream.Read(buffer, offset, count);
-            this.Position += (long)(read << 3);
+            this.Position += read << 3;
             return read;
         }
     }
@@ -467,7 +467,7 @@ internal sealed class Inflater
 
         internal void Write(byte[] data, int offset, int count)
         {
-            this.TotalWritten += (long)count;
+            this.TotalWritten += count;
             // A write at least as long as the window keeps only its last Size bytes, starting at
             // index 0.
             if (count >= this.Size)

@@ -2,23 +2,23 @@
 /// Huffman tables for Inflater: the fixed tables, the length and distance base tables, the
 /// permuted order of code-length codes, and canonical code assignment and tree building.
 /// </summary>
-internal static class fj
+internal static class HuffmanTableBuilder
 {
     private static readonly int[] lengthBase = { 3, 4, 5, 6, 7, 8, 9, 10, 11, 13, 15, 17, 19, 23, 27, 31, 35, 43, 51, 59, 67, 83, 99, 115, 131, 163, 195, 227, 258 };
 
     private static readonly int[] lengthExtra = { 0, 0, 0, 0, 0, 0, 0, 0, 1, 1, 1, 1, 2, 2, 2, 2, 3, 3, 3, 3, 4, 4, 4, 4, 5, 5, 5, 5, 0 };
 
-    internal static readonly int[] rd = { 1, 2, 3, 4, 5, 7, 9, 13, 17, 25, 33, 49, 65, 97, 129, 193, 257, 385, 513, 769, 1025, 1537, 2049, 3073, 4097, 6145, 8193, 12289, 16385, 24577 };
+    internal static readonly int[] DistanceBase = { 1, 2, 3, 4, 5, 7, 9, 13, 17, 25, 33, 49, 65, 97, 129, 193, 257, 385, 513, 769, 1025, 1537, 2049, 3073, 4097, 6145, 8193, 12289, 16385, 24577 };
 
-    internal static readonly int[] re = { 0, 0, 0, 0, 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 6, 6, 7, 7, 8, 8, 9, 9, 10, 10, 11, 11, 12, 12, 13, 13 };
+    internal static readonly int[] DistanceExtraBits = { 0, 0, 0, 0, 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 6, 6, 7, 7, 8, 8, 9, 9, 10, 10, 11, 11, 12, 12, 13, 13 };
 
-    internal static readonly int[] ra = { 16, 17, 18, 0, 8, 7, 9, 6, 10, 5, 11, 4, 12, 3, 13, 2, 14, 1, 15 };
+    internal static readonly int[] CodeLengthOrder = { 16, 17, 18, 0, 8, 7, 9, 6, 10, 5, 11, 4, 12, 3, 13, 2, 14, 1, 15 };
 
     /// <summary>
     /// Fixed tables: literals 0-143 take 8 bits, 144-255 take 9, 256-279 take 7 and 280-287 take
     /// 8; all 32 distance codes take 5 bits. Built once; decoding only reads the trees.
     /// </summary>
-    internal static readonly HuffmanTables qz = BuildFixedTables();
+    internal static readonly HuffmanTables FixedTables = BuildFixedTables();
 
     private static HuffmanTables BuildFixedTables()
     {
@@ -32,26 +32,26 @@ internal static class fj
         {
             distances[i] = 5;
         }
-        return rf(rf(literals), rf(distances));
+        return BuildTables(FromCodeLengths(literals), FromCodeLengths(distances));
     }
 
-    internal static void rf(int symbol, out int length, out int extraBits)
+    internal static void GetLength(int symbol, out int length, out int extraBits)
     {
         length = lengthBase[symbol - 257];
         extraBits = lengthExtra[symbol - 257];
     }
 
     /// <summary>
-    /// Each code length goes into High; rf(RangePair[]) then puts the canonical code into Low.
+    /// Each code length goes into High; AssignCanonicalCodes then puts the canonical code into Low.
     /// </summary>
-    internal static RangePair[] rf(int[] codeLengths)
+    internal static RangePair[] FromCodeLengths(int[] codeLengths)
     {
         RangePair[] codes = new RangePair[codeLengths.Length];
         for (int i = 0; i < codeLengths.Length; i++)
         {
             codes[i].High = codeLengths[i];
         }
-        rf(codes);
+        AssignCanonicalCodes(codes);
         return codes;
     }
 
@@ -59,7 +59,7 @@ internal static class fj
     /// Canonical codes: shorter codes come first, and codes of one length follow symbol order.
     /// Symbols of length 0 get no code.
     /// </summary>
-    internal static void rf(RangePair[] codes)
+    internal static void AssignCanonicalCodes(RangePair[] codes)
     {
         int[] countPerLength = new int[16];
         foreach (RangePair code in codes)
@@ -83,15 +83,15 @@ internal static class fj
         }
     }
 
-    internal static HuffmanTables rf(RangePair[] literals, RangePair[] distances)
+    internal static HuffmanTables BuildTables(RangePair[] literals, RangePair[] distances)
     {
-        return new HuffmanTables { LengthTable = xj(literals), DistanceTable = xj(distances) };
+        return new HuffmanTables { LengthTable = BuildTree(literals), DistanceTable = BuildTree(distances) };
     }
 
     /// <summary>
     /// Walks each code from its highest bit, the first one read, and puts the symbol at the leaf.
     /// </summary>
-    internal static HuffmanNode xj(RangePair[] codes)
+    internal static HuffmanNode BuildTree(RangePair[] codes)
     {
         HuffmanNode root = new HuffmanNode();
         for (int symbol = 0; symbol < codes.Length; symbol++)
