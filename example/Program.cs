@@ -56,7 +56,7 @@ internal static class Program
         level.ApplyDeviceProperties(props);
 
         var composite = new CompositeReader(new MemoryBankReader(ResourceAccess.GetInt(19), ResourceAccess.GetInt(5)), new EmptyReader());
-        composite.VersionRead2 += (s, e) => Console.WriteLine(
+        composite.VersionRead += (s, e) => Console.WriteLine(
             $"J6 bank versions: {string.Join(", ", composite.ReadResults.Select(r => $"{r.Item1}={r.Item2.LastLocation}/{r.Item2.ContentVersion}"))}");
         composite.Start(node, device, token);
     }

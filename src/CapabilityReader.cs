@@ -2,7 +2,7 @@ using CapabilitiesModule;
 
 /// <summary>
 /// Base for readers that fetch a bank version from a node and signal completion through
-/// VersionRead2.
+/// VersionRead.
 /// </summary>
 internal abstract class CapabilityReader
 {
@@ -12,14 +12,14 @@ internal abstract class CapabilityReader
 
     internal abstract void Start(NetworkLayout.NetworkNode node, CommLayer.ICommunicationManager commManager, Utility.Types.CancellationToken cancellationToken);
 
-    internal event System.EventHandler<System.EventArgs> VersionRead2;
+    internal event System.EventHandler<System.EventArgs> VersionRead;
 
-    protected void Read()
+    protected void OnVersionRead()
     {
         // Without a subscriber the event is not raised.
-        if (VersionRead2 != null)
+        if (VersionRead != null)
         {
-            VersionRead2(this, new System.EventArgs());
+            VersionRead(this, new System.EventArgs());
         }
 
     }

@@ -25,7 +25,7 @@ internal class CompositeReader : CapabilityReader
         // Each reader is subscribed once here, so restarting adds no duplicate handlers.
         _readerList.ForEach((r) =>
         {
-            r.VersionRead2 += ReadDone;
+            r.VersionRead += ReadDone;
         });
 
     }
@@ -49,11 +49,11 @@ internal class CompositeReader : CapabilityReader
         CapabilityReader reader = (CapabilityReader)sender;
         _memoryBanksRead.Add(new Tuple<ushort, CapabilitiesModule.MemoryBankVersion>(reader.MemoryBankId, reader.Version));
 
-        // base.Read runs before the increment, so MemoryBankId and Version still index the last
+        // OnVersionRead runs before the increment, so MemoryBankId and Version still index the last
         // entry meanwhile; with no readers it never runs.
         if (_memoryBanksRead.Count.Equals(_readerList.Count))
         {
-            base.Read();
+            base.OnVersionRead();
         }
 
         _readersRead++;

@@ -22,6 +22,6 @@ internal class EmptyReader : CapabilityReader
     /// </summary>
     internal override void Start(NetworkLayout.NetworkNode node, CommLayer.ICommunicationManager commManager, Utility.Types.CancellationToken cancellationToken)
     {
-        Read();
+        OnVersionRead();
     }
 }

@@ -44,10 +44,10 @@ internal class MemoryBankReader : CapabilityReader
         _memoryBankContentVersion = 0;
         _keysToRead.Clear();
 
-        // A reader started already cancelled still ends through base.Read, with both values zero.
+        // A reader started already cancelled still ends through OnVersionRead, with both values zero.
         if (_cancellationToken.IsCancellationRequested)
         {
-            base.Read();
+            base.OnVersionRead();
             return;
         }
 
@@ -105,7 +105,7 @@ internal class MemoryBankReader : CapabilityReader
         }
         else
         {
-            base.Read();
+            base.OnVersionRead();
         }
     }
 
@@ -143,7 +143,7 @@ internal class MemoryBankReader : CapabilityReader
             // Emptying the queue stops further reads; this is checked before a read is issued and
             // again when one completes.
             _keysToRead.Clear();
-            base.Read();
+            base.OnVersionRead();
             return true;
         }
 

@@ -7,7 +7,7 @@ using NetworkLayout;
 using Utility.Types;
 
 /// <summary>
-/// Reads one sub-capability at a time, driven by each reader's Update event. For each, it tries the
+/// Reads one sub-capability at a time, driven by each reader's VersionRead event. For each, it tries the
 /// readers listed in the layout in order until one returns a non-zero version. When the queue is
 /// empty or cancellation is seen, it raises VersionsRead.
 /// </summary>
@@ -32,7 +32,7 @@ class VersionedSubCapabilityReader
         _node = node;
         _commManager = commManager;
         _cancellationToken = cancellationToken;
-        // Starts at the same value that line 101 restores after each result, so every
+        // Starts at the same value that each result restores below, so every
         // sub-capability begins with the first reader in its list.
         _readerIndex = ResourceAccess.GetInt(2);
     }
@@ -94,18 +94,18 @@ class VersionedSubCapabilityReader
         // reader list.
         _currentReader = _layout[_subCapabilityBeingRead][_readerIndex];
 
-        // Subscribes before Start, so an Update raised during Start is not missed. If readers
-        // raise Update synchronously, the whole chain runs on one call stack, and the stack grows
+        // Subscribes before Start, so a VersionRead raised during Start is not missed. If readers
+        // raise VersionRead synchronously, the whole chain runs on one call stack, and the stack grows
         // with the number of sub-capabilities.
-        _currentReader.VersionRead2 += ReadVersionOfCurrentSubCapability;
+        _currentReader.VersionRead += ReadVersionOfCurrentSubCapability;
         _currentReader.Start(_node, _commManager, _cancellationToken);
     }
 
     private void ReadVersionOfCurrentSubCapability(object sender, EventArgs eventArgs)
     {
-        // Unsubscribes first, so a later Update from this reader instance does not re-enter the
+        // Unsubscribes first, so a later VersionRead from this reader instance does not re-enter the
         // handler. The same instance stays in the layout and may be started again.
-        _currentReader.VersionRead2 -= ReadVersionOfCurrentSubCapability;
+        _currentReader.VersionRead -= ReadVersionOfCurrentSubCapability;
 
         // Cancellation takes effect only between reads. A reader's result that arrives after
         // cancellation is discarded and not added to the list.
@@ -129,7 +129,7 @@ class VersionedSubCapabilityReader
             {
                 // Puts the current sub-capability back into the queue, so it is read again using
                 // the reader at the advanced _readerIndex.
-                ReadVersionOfNextReader();
+                RequeueCurrentSubCapability();
                 ReadNextSubCapabilityVersion();
 
                 return;
@@ -154,7 +154,7 @@ class VersionedSubCapabilityReader
     /// Queue has no insert. The queue is copied to a list, the current sub-capability is inserted
     /// at position GetInt(2), and the queue is rebuilt in the new order.
     /// </summary>
-    private void ReadVersionOfNextReader()
+    private void RequeueCurrentSubCapability()
     {
         var currentSubCapabilitiesToRead = _subCapabilitiesToRead.ToList();
         currentSubCapabilitiesToRead.Insert(ResourceAccess.GetInt(2), _subCapabilityBeingRead);
@@ -180,14 +180,14 @@ class VersionedSubCapabilityReader
     {
         // Copies the delegate to a local, so an unsubscribe between the null check and the call
         // cannot leave a null to invoke.
-        var eh = VersionsRead;
+        var handler = VersionsRead;
 
-        if (eh == null)
+        if (handler == null)
         {
             return;
         }
 
-        eh(this, new EventArgs());
+        handler(this, new EventArgs());
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ public class BankVersionTests
     private static int Start(CapabilityReader reader, TestDevice device)
     {
         int raised = 0;
-        reader.VersionRead2 += (s, e) => raised++;
+        reader.VersionRead += (s, e) => raised++;
         reader.Start(TestDevice.Node(), device, device.Token);
         return raised;
     }
