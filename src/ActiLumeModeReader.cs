@@ -29,7 +29,7 @@ internal class ActiLumeModeReader
         _modes = new List<int>();
         ActiveModes = new List<int>();
         _layout = SetupLayout();
-        _temporaryModes = new List<int>(); ;
+        _temporaryModes = new List<int>();
         _keysToRead = new Queue<CommunicationMessage>();
         _modesAvailability = new List<bool>();
     }
@@ -81,11 +81,8 @@ internal class ActiLumeModeReader
     private void HandleReadKeyComplete(CommunicationMessage message)
     {
         // read response
-        var result = message.Result;
-
-        if (ResourceAccess.GetInt(5) == (int)result)
+        if (ResourceAccess.GetInt(5) == (int)message.Result)
         {
-            
             var data = message.Data[ResourceAccess.GetInt(2)];
             
             // A key not above the threshold ends the first pass early. Addresses still queued are
@@ -147,15 +144,12 @@ internal class ActiLumeModeReader
 
     private void HandleReadAvailableModesComplete(CommunicationMessage message)
     {
-        var result = message.Result;
-
-        if (ResourceAccess.GetInt(5) == (int)result)
+        if (ResourceAccess.GetInt(5) == (int)message.Result)
         {
-            var available = (message.Data[ResourceAccess.GetInt(2)] & ResourceAccess.GetInt(5));
-            var result1 = (available == ResourceAccess.GetInt(5));
-            
+            var available = message.Data[ResourceAccess.GetInt(2)] & ResourceAccess.GetInt(5);
+
             // A failed read adds no flag, so the flag count then falls short of the key count.
-            _modesAvailability.Add(result1);
+            _modesAvailability.Add(available == ResourceAccess.GetInt(5));
         }
 
         SafeGetAvailableModesDequeue();
@@ -163,20 +157,15 @@ internal class ActiLumeModeReader
 
     private void AddActiLumeModes()
     {
-        var keys = _temporaryModes.Count;
-        var modes = _modesAvailability.Count;
-        
         // If any availability read failed, the counts differ and no mode is reported active; the
         // event still fires.
-        if (keys == modes)
+        if (_temporaryModes.Count == _modesAvailability.Count)
         {
             var index = ResourceAccess.GetInt(2);
 
             while (index < _temporaryModes.Count)
             {
-                var x = _modesAvailability[index];
-
-                if (true == x)
+                if (_modesAvailability[index])
                 {
                     ActiveModes.Add(_temporaryModes[index]);
                 }
@@ -185,10 +174,10 @@ internal class ActiLumeModeReader
             }
         }
 
-        AddModesHelper();
+        OnModesRead();
     }
 
-    private void AddModesHelper()
+    private void OnModesRead()
     {
         if (null != ModesRead)
         {
@@ -201,23 +190,23 @@ internal class ActiLumeModeReader
     /// </summary>
     private ModeLayout SetupLayout()
     {
-        var RangeMap = new List<int>();
+        var addresses = new List<int>();
         for (var offset = ResourceAccess.GetInt(15); offset <= ResourceAccess.GetInt(16); offset += ResourceAccess.GetInt(5)) 
         {
-            RangeMap.Add(offset);
+            addresses.Add(offset);
         }
 
-        var KeyMap = new List<int>();
+        var addressMap = new List<int>();
         for (var offset = ResourceAccess.GetInt(17); offset <= ResourceAccess.GetInt(18); offset += ResourceAccess.GetInt(5)) 
         {
-            KeyMap.Add(offset);
+            addressMap.Add(offset);
         }
 
         return new ModeLayout()
         {
             DataContainer = MessageAddresses.ToAddress(ResourceAccess.GetInt(19), ResourceAccess.GetInt(20)),
-            Addresses = RangeMap,
-            AddressMap = KeyMap
+            Addresses = addresses,
+            AddressMap = addressMap
         };
     }
 

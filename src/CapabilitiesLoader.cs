@@ -51,7 +51,7 @@ internal class CapabilitiesLoader
 
         // Subscribe before starting the read so that an event raised during the call is not
         // missed.
-        _capabilitiesReader.CapabilitiesReadCompleted += AllCapabilitiesReader_AllCapabilitiesRead;
+        _capabilitiesReader.CapabilitiesReadCompleted += CapabilitiesReader_CapabilitiesReadCompleted;
         _capabilitiesReader.Begin();
     }
 
@@ -66,10 +66,10 @@ internal class CapabilitiesLoader
         return copiedVersions;
     }
 
-    private void AllCapabilitiesReader_AllCapabilitiesRead(object sender, EventArgs eventArgs)
+    private void CapabilitiesReader_CapabilitiesReadCompleted(object sender, EventArgs eventArgs)
     {
         // Unsubscribe first so that a repeated event cannot run the next stage twice.
-        _capabilitiesReader.CapabilitiesReadCompleted -= AllCapabilitiesReader_AllCapabilitiesRead;
+        _capabilitiesReader.CapabilitiesReadCompleted -= CapabilitiesReader_CapabilitiesReadCompleted;
 
         if (_cancellationToken.IsCancellationRequested)
         {
@@ -77,10 +77,9 @@ internal class CapabilitiesLoader
             return;
         }
 
-        var defaults = _capabilitiesReader.Capabilities;
-        var capabilites = CapabilityMapper.ResolveSubCapabilities(defaults);
+        var subCapabilities = CapabilityMapper.ResolveSubCapabilities(_capabilitiesReader.Capabilities);
         _subCapabilitiesVersionReader.VersionsRead += SubcapabilitiesVersionReader_SubcapabilitiesVersionsRead;
-        _subCapabilitiesVersionReader.Initialize(capabilites);
+        _subCapabilitiesVersionReader.Initialize(subCapabilities);
     }
 
     private void SubcapabilitiesVersionReader_SubcapabilitiesVersionsRead(object sender, EventArgs eventArgs)
@@ -98,10 +97,9 @@ internal class CapabilitiesLoader
         
         var versionedSubCapabilities = _subCapabilitiesVersionReader.VersionedSubCapabilities;
         // SubCapabilities holds clones, while the features are built from the reader's own list.
-        var intermediateResult = versionedSubCapabilities
+        SubCapabilities = versionedSubCapabilities
             .Select(cap => (VersionedSubCapability) cap.Clone())
             .ToList();
-        SubCapabilities = intermediateResult;
 
         var features = FeatureResultBuilder.BuildFeatures(versionedSubCapabilities);
         FeatureResults = features;
@@ -111,7 +109,7 @@ internal class CapabilitiesLoader
         if (features.Any(f => f.FeatureSettings.FeatureId == FeatureSet.ActiLumeWirelessMode.FeatureId + StringTokens.FEATURE_ID_POSTFIX) ||
             features.Any(f => f.FeatureSettings.FeatureId == FeatureSet.ActiLumeWiredMode.FeatureId + StringTokens.FEATURE_ID_POSTFIX))
         {
-            _actiLumeModeReader.ModesRead += ActiLumeModeReader_ActiLumeModeRead;
+            _actiLumeModeReader.ModesRead += ActiLumeModeReader_ModesRead;
             _actiLumeModeReader.BeginModeRead();
             return;
         }
@@ -119,9 +117,9 @@ internal class CapabilitiesLoader
         OnFeaturesDetermined();
     }
 
-    private void ActiLumeModeReader_ActiLumeModeRead(object sender, EventArgs eventArgs)
+    private void ActiLumeModeReader_ModesRead(object sender, EventArgs eventArgs)
     {
-        _actiLumeModeReader.ModesRead -= ActiLumeModeReader_ActiLumeModeRead;
+        _actiLumeModeReader.ModesRead -= ActiLumeModeReader_ModesRead;
 
         if (_cancellationToken.IsCancellationRequested)
         {

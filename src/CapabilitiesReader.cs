@@ -225,7 +225,7 @@ internal class CapabilitiesReader
 
         if (!_keysToRead.Any())
         {
-            ReadCapabilities();
+            OnCapabilitiesReadCompleted();
             return;
         }
 
@@ -267,18 +267,18 @@ internal class CapabilitiesReader
     /// <summary>
     /// Raises the event signalling that the capabilities were read
     /// </summary>
-    private void ReadCapabilities()
+    private void OnCapabilitiesReadCompleted()
     {
         // Copying the handler first keeps a concurrent unsubscribe from leaving a null delegate
         // between the check and the call.
-        EventHandler<EventArgs> evhReadCapabilities = CapabilitiesReadCompleted;
+        EventHandler<EventArgs> handler = CapabilitiesReadCompleted;
 
-        if (evhReadCapabilities == null)
+        if (handler == null)
         {
             return;
         }
 
-        evhReadCapabilities(this, new EventArgs());
+        handler(this, new EventArgs());
     }
 
     /// <summary>
@@ -296,7 +296,7 @@ internal class CapabilitiesReader
         // empties the layout's key map.
         _keysToRead.Clear();
         _capabilities.Clear();
-        ReadCapabilities();
+        OnCapabilitiesReadCompleted();
         _layout.CapabilityByKey.Clear();
         return true;
     }

@@ -41,28 +41,27 @@ internal class DeviceAccessLevelReader
         // the properties stay as passed in.
         if (_cancellationToken.IsCancellationRequested)
         {
-            AccessHelper();
+            OnAccessLevelWasDetermined();
             return;
         }
 
         var memoryBank = BankKeys.BankF;
-        var hardwareVersion = _node.Type;
 
         // Only device types the bank supports get a memory read. All others get the default
         // without any traffic to the device.
-        if (memoryBank.SupportsProtocol(DeviceTypeMapper.MapProtocolType(hardwareVersion)))
+        if (memoryBank.SupportsProtocol(DeviceTypeMapper.MapProtocolType(_node.Type)))
         {
             _commManager.DataContainerRead(_node, memoryBank.Address, (byte)ResourceAccess.GetInt(4), (byte)ResourceAccess.GetInt(5), HandleReadAccessMechanismMemoryComplete);
         }
         else
         {
             _deviceProperties.AccessLevelRequired = 0 != ResourceAccess.GetInt(2);
-            AccessHelper();
+            OnAccessLevelWasDetermined();
         }
 
-        if (true == _cancellationToken.IsCancellationRequested)
+        if (_cancellationToken.IsCancellationRequested)
         {
-            AccessHelper();
+            OnAccessLevelWasDetermined();
         }
     }
 
@@ -70,7 +69,7 @@ internal class DeviceAccessLevelReader
     {
         if (_cancellationToken.IsCancellationRequested)
         {
-            AccessHelper();
+            OnAccessLevelWasDetermined();
             return;
         }
 
@@ -78,9 +77,7 @@ internal class DeviceAccessLevelReader
         // a defined value.
         _deviceProperties.AccessLevelRequired = 0 != ResourceAccess.GetInt(2);
 
-        Result result = message.Result;
-
-        if (ResourceAccess.GetInt(5) == (int)result)
+        if (ResourceAccess.GetInt(5) == (int)message.Result)
         {
             var data = new BitArray(message.Data);
 
@@ -92,15 +89,15 @@ internal class DeviceAccessLevelReader
             }
         }
 
-        if (true == _deviceProperties.AccessLevelRequired)
+        if (_deviceProperties.AccessLevelRequired)
         {
             AccessControl.AddDefaultKeys();
         }
 
-        AccessHelper();
+        OnAccessLevelWasDetermined();
     }
 
-    private void AccessHelper()
+    private void OnAccessLevelWasDetermined()
     {
         // The event is raised once for each ApplyDeviceProperties, whichever path gets here first.
         if (_determined)

@@ -66,7 +66,7 @@ namespace CapabilitiesModule
 
 			if (_cancellationToken.IsCancellationRequested)
 			{
-				InvokeMemoryMapReaded();
+				OnPropertiesReadCompleted();
 				return;
 			}
 
@@ -97,7 +97,7 @@ namespace CapabilitiesModule
 			{
 				if (!_keysToRead.Any())
 				{
-					InvokeMemoryMapReaded();
+					OnPropertiesReadCompleted();
 					return;
 				}
 
@@ -142,25 +142,21 @@ namespace CapabilitiesModule
 
 				if (!(memoryStructure is null))
 				{
-					var key = memoryStructure.Property;
-
-					var data = message.Data.ToList();
-
 					// Add throws if the same ConfigurationItem comes from two entries.
-					_properties.Add(key, data);
+					_properties.Add(memoryStructure.Property, message.Data.ToList());
 				}
 				else
 				{
-					var swRevision = propertyDefinition as MultiValueEntry;
+					var multiValueEntry = propertyDefinition as MultiValueEntry;
 
-					if (swRevision is null)
+					if (multiValueEntry is null)
 						throw new InvalidOperationException();
 
 					// BitArray counts from the least significant bit of the first byte. For Data
 					// {0x05}, codes at bits 0 and 2 store {1} and bit 1 stores {0}.
 					var bits = new BitArray(message.Data);
 
-					foreach (var codeBit in swRevision.IndexMap)
+					foreach (var codeBit in multiValueEntry.IndexMap)
 					{
 						var data = new List<byte>() { (byte)(bits[codeBit.Key] ? 1 : 0) };
 						_properties.Add(codeBit.Value, data);
@@ -171,7 +167,7 @@ namespace CapabilitiesModule
 			ReadDataKey();
 		}
 
-		private void InvokeMemoryMapReaded()
+		private void OnPropertiesReadCompleted()
 		{
 			PropertiesReadCompleted?.Invoke(this, new EventArgs());
 		}
@@ -184,7 +180,7 @@ namespace CapabilitiesModule
 		{
 			if (_cancellationToken.IsCancellationRequested)
 			{
-				InvokeMemoryMapReaded();
+				OnPropertiesReadCompleted();
 				_keysToRead.Clear();
 				return false;
 			}
