@@ -133,8 +133,7 @@ internal class MemoryBankVersionsReader
     {
         // Cancellation is checked before each request. On cancel the helper has already cleared
         // the queue and raised VersionsRead, so this method only stops.
-        bool stop = this.checkCancellationToken();
-        if (stop)
+        if (this.checkCancellationToken())
         {
             return;
         }
@@ -162,8 +161,7 @@ internal class MemoryBankVersionsReader
     {
         // Checked again on each reply so that a cancel made during a read stops before the result
         // is stored.
-        bool stop = this.checkCancellationToken();
-        if (stop)
+        if (this.checkCancellationToken())
         {
             return;
         }
@@ -269,7 +267,7 @@ internal class MemoryBankVersionsReader
             }
             else
             {
-                // Any container not listed above is stored under Bank09. Dictionary.Add throws
+                // Any container not listed above is stored under BankI. Dictionary.Add throws
                 // ArgumentException on a repeated key, so a second such container, or the same
                 // bank twice in one pass, ends the chain with that exception.
                 this.VersionsByBank.Add(BankKeys.BankI, message.Data[ResourceAccess.GetInt(2)]);

@@ -130,43 +130,42 @@ internal static class PropertyDecoder
 
         // A missing interface flag counts the same as false. Only an explicit true adds an entry,
         // and entries always appear in the order of the checks below.
-        List<string> casIds = new List<string>();
-        bool? isMins = ParseBool(propertiesAsBytes, ConfigurationItem.CisDynadim);
-        if (isMins == true)
+        List<string> interfaceIds = new List<string>();
+        if (ParseBool(propertiesAsBytes, ConfigurationItem.CisDynadim) == true)
         {
-            casIds.Add(Utility.FeatureSet.Dynadim.FeatureId);
+            interfaceIds.Add(Utility.FeatureSet.Dynadim.FeatureId);
         }
         if (ParseBool(propertiesAsBytes, ConfigurationItem.CisDali) == true)
         {
-            casIds.Add(Strings.LocalizedString2);
+            interfaceIds.Add(Strings.DeviceCapability_AnalogInput);
         }
         if (ParseBool(propertiesAsBytes, ConfigurationItem.CisOneToTenVolt) == true)
         {
-            casIds.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.FeatureId);
+            interfaceIds.Add(Utility.FeatureSet.MinDimLevelOneToTenVolt.FeatureId);
         }
         if (ParseBool(propertiesAsBytes, ConfigurationItem.CisTouchAndDim) == true)
         {
-            casIds.Add(Utility.FeatureSet.TouchAndDim.FeatureId);
+            interfaceIds.Add(Utility.FeatureSet.TouchAndDim.FeatureId);
         }
         if (ParseBool(propertiesAsBytes, ConfigurationItem.CisLineSwitch) == true)
         {
-            casIds.Add(Utility.FeatureSet.LineSwitch.FeatureId);
+            interfaceIds.Add(Utility.FeatureSet.LineSwitch.FeatureId);
         }
         if (ParseBool(propertiesAsBytes, ConfigurationItem.CisAmpDim) == true)
         {
-            casIds.Add(Utility.FeatureSet.AmpDim.FeatureId);
+            interfaceIds.Add(Utility.FeatureSet.AmpDim.FeatureId);
         }
         if (ParseBool(propertiesAsBytes, ConfigurationItem.CisLumistep) == true)
         {
-            casIds.Add(Utility.FeatureSet.LumiStep.FeatureId);
+            interfaceIds.Add(Utility.FeatureSet.LumiStep.FeatureId);
         }
         if (ParseBool(propertiesAsBytes, ConfigurationItem.CisCodedMains) == true)
         {
-            casIds.Add(Utility.FeatureSet.CodedMains.FeatureId);
+            interfaceIds.Add(Utility.FeatureSet.CodedMains.FeatureId);
         }
         // Always assigns a new list, which is empty when no interface flag is true, so any earlier
         // list is replaced.
-        deviceProperties.AvailableInterfaces = casIds;
+        deviceProperties.AvailableInterfaces = interfaceIds;
         deviceProperties.BiMinDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.BiMinDimLevel);
         deviceProperties.BiMaxDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.BiMaxDimLevel);
         deviceProperties.TriLine1MinDimLevel = ParseInt(propertiesAsBytes, ConfigurationItem.TriLine1MinDimLevel);
@@ -251,7 +250,7 @@ internal static class PropertyDecoder
         }
         if (bytes.Count != 1)
         {
-            throw new ArgumentException(Strings.LocalizedString7);
+            throw new ArgumentException(Strings.DeviceCapability_FirmwareVersion);
         }
         switch (bytes[0])
         {
@@ -277,7 +276,7 @@ internal static class PropertyDecoder
         }
         if (bytes.Count != 1)
         {
-            throw new ArgumentException(Strings.LocalizedString7);
+            throw new ArgumentException(Strings.DeviceCapability_FirmwareVersion);
         }
         return bytes[0] == 1;
     }
@@ -334,7 +333,7 @@ internal static class PropertyDecoder
         }
         if (bytes.Count != 1)
         {
-            throw new ArgumentException(Strings.LocalizedString7);
+            throw new ArgumentException(Strings.DeviceCapability_FirmwareVersion);
         }
         switch (bytes[0])
         {
@@ -392,7 +391,7 @@ internal static class PropertyDecoder
         }
         if (bytes.Count < 1 || bytes.Count > 4)
         {
-            throw new ArgumentException(Strings.LocalizedString6);
+            throw new ArgumentException(Strings.DeviceCapability_DigitalOutput);
         }
         int value = 0;
         foreach (byte b in bytes)

@@ -45,7 +45,7 @@ public class PropertiesTests
         Assert.Equal(3, device.Reads.Count);
         Assert.Equal(1, props.BiMinDimLevel);
         Assert.False(props.MinDimLvl1To9VLinearSelectable);
-        Assert.Equal(new List<string> { Strings.LocalizedString2, FeatureSet.MinDimLevelOneToTenVolt.FeatureId, FeatureSet.CodedMains.FeatureId },
+        Assert.Equal(new List<string> { Strings.DeviceCapability_AnalogInput, FeatureSet.MinDimLevelOneToTenVolt.FeatureId, FeatureSet.CodedMains.FeatureId },
                      props.AvailableInterfaces);
         Assert.Null(props.MinLumen);
     }
@@ -136,8 +136,8 @@ public class PropertiesTests
         var boolOfTwo = new Dictionary<ConfigurationItem, List<byte>> { { ConfigurationItem.FeatureSelling, new List<byte> { 1, 1 } } };
         var oneTimeBit = new Dictionary<ConfigurationItem, List<byte>> { { ConfigurationItem.DynadimTimeBasedBit1, new List<byte> { 1 } } };
 
-        Assert.Equal(Strings.LocalizedString6, Assert.Throws<ArgumentException>(() => PropertyDecoder.ApplyProperties(tooLong, new DeviceProperties())).Message);
-        Assert.Equal(Strings.LocalizedString7, Assert.Throws<ArgumentException>(() => PropertyDecoder.ApplyProperties(boolOfTwo, new DeviceProperties())).Message);
+        Assert.Equal(Strings.DeviceCapability_DigitalOutput, Assert.Throws<ArgumentException>(() => PropertyDecoder.ApplyProperties(tooLong, new DeviceProperties())).Message);
+        Assert.Equal(Strings.DeviceCapability_FirmwareVersion, Assert.Throws<ArgumentException>(() => PropertyDecoder.ApplyProperties(boolOfTwo, new DeviceProperties())).Message);
         Assert.Equal(Strings.LocalizedString9, Assert.Throws<ArgumentException>(() => PropertyDecoder.ApplyProperties(oneTimeBit, new DeviceProperties())).Message);
     }
 }

@@ -22,7 +22,7 @@ namespace CapabilitiesModule {
         ///   Returns the cached ResourceManager instance used by this class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManagerInstance {
+        internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("CapabilitiesModule.Strings", typeof(Strings).Assembly);
@@ -49,78 +49,78 @@ namespace CapabilitiesModule {
         /// <summary>
         ///   Looks up a localized string similar to Conditioned Circuits.
         /// </summary>
-        internal static string LocalizedString1 {
+        internal static string ConditionedCircuit {
             get {
-                return ResourceManagerInstance.GetString("ConditionedCircuit", resourceCulture);
+                return ResourceManager.GetString("ConditionedCircuit", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Analog Input.
         /// </summary>
-        internal static string LocalizedString2 {
+        internal static string DeviceCapability_AnalogInput {
             get {
-                return ResourceManagerInstance.GetString("DeviceCapability_AnalogInput", resourceCulture);
+                return ResourceManager.GetString("DeviceCapability_AnalogInput", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Analog Output.
         /// </summary>
-        internal static string LocalizedString3 {
+        internal static string DeviceCapability_AnalogOutput {
             get {
-                return ResourceManagerInstance.GetString("DeviceCapability_AnalogOutput", resourceCulture);
+                return ResourceManager.GetString("DeviceCapability_AnalogOutput", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Communication port.
         /// </summary>
-        internal static string LocalizedString4 {
+        internal static string DeviceCapability_CommPort {
             get {
-                return ResourceManagerInstance.GetString("DeviceCapability_CommPort", resourceCulture);
+                return ResourceManager.GetString("DeviceCapability_CommPort", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Binary input.
         /// </summary>
-        internal static string LocalizedString5 {
+        internal static string DeviceCapability_DigitalInput {
             get {
-                return ResourceManagerInstance.GetString("DeviceCapability_DigitalInput", resourceCulture);
+                return ResourceManager.GetString("DeviceCapability_DigitalInput", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Binary output.
         /// </summary>
-        internal static string LocalizedString6 {
+        internal static string DeviceCapability_DigitalOutput {
             get {
-                return ResourceManagerInstance.GetString("DeviceCapability_DigitalOutput", resourceCulture);
+                return ResourceManager.GetString("DeviceCapability_DigitalOutput", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Application version.
         /// </summary>
-        internal static string LocalizedString7 {
+        internal static string DeviceCapability_FirmwareVersion {
             get {
-                return ResourceManagerInstance.GetString("DeviceCapability_FirmwareVersion", resourceCulture);
+                return ResourceManager.GetString("DeviceCapability_FirmwareVersion", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to General Status.
         /// </summary>
-        internal static string LocalizedString8 {
+        internal static string DeviceCapability_GeneralStatus {
             get {
-                return ResourceManagerInstance.GetString("DeviceCapability_GeneralStatus", resourceCulture);
+                return ResourceManager.GetString("DeviceCapability_GeneralStatus", resourceCulture);
             }
         }
         
         internal static string LocalizedString9 {
             get {
-                return ResourceManagerInstance.GetString("LocalizedString9", resourceCulture);
+                return ResourceManager.GetString("LocalizedString9", resourceCulture);
             }
         }
     }
