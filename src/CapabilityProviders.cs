@@ -155,7 +155,7 @@ internal class CapabilityProviderV5 : CapabilityProviderV4
 /// <summary>
 /// It has the same non-virtual shape as DefaultCapabilitySet, with its own two-code list.
 /// </summary>
-internal class DefaultCapabilityProvider2 : IItemProvider
+internal class FallbackCapabilityProvider : IItemProvider
 {
     public List<CapabilityEntry> GetItems()
     {

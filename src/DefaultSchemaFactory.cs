@@ -2,13 +2,13 @@ using System.Collections.Generic;
 
 internal static class DefaultSchemaFactory {
     /// <summary>
-    /// This uses the same offset mapping as CreateDefaultTokens. Keep both switches aligned so
+    /// This uses the same offset mapping as CreateDefaultEntries. Keep both switches aligned so
     /// items and entries come from one provider.
     /// </summary>
     internal static List<CapabilityEntry> CreateDefaultItems(int version) {
         switch(version - ResourceAccess.GetInt(5)) {
             case 0:
-                return new PropertyProviderBase2().GetItems();
+                return new TrailingPropertyProvider().GetItems();
             case 1:
                 return new TrailingPropertySet().GetItems();
             case 2:
@@ -18,10 +18,10 @@ internal static class DefaultSchemaFactory {
         }
     }
     
-    internal static List<IPropertyEntry> CreateDefaultTokens(int version) {
+    internal static List<IPropertyEntry> CreateDefaultEntries(int version) {
         switch(version - ResourceAccess.GetInt(5)) {
             case 0:
-                return new PropertyProviderBase2().GetEntries();
+                return new TrailingPropertyProvider().GetEntries();
             case 1:
                 return new TrailingPropertySet().GetEntries();
             case 2:

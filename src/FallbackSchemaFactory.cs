@@ -2,9 +2,9 @@ using System.Collections.Generic;
 
 internal static class FallbackSchemaFactory {
     /// <summary>
-    /// The version is not read, so every call returns DefaultCapabilityProvider2 items.
+    /// The version is not read, so every call returns FallbackCapabilityProvider items.
     /// </summary>
     internal static List<CapabilityEntry> CreateFallbackItems(int version) {
-        return new DefaultCapabilityProvider2().GetItems();
+        return new FallbackCapabilityProvider().GetItems();
     }
 }

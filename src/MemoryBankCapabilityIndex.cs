@@ -15,8 +15,8 @@ internal class MemoryBankCapabilityIndex
     {
         foreach (var capItem in capabilityMemoryBankVersions)
         {
-            var capabilityBytes = VersionReaderFactory.CreateReaders(capItem.Key, capItem.Value);
-            // Banks whose version yields no readers are left out, so they can never match a node.
+            var capabilityBytes = VersionedEntryFactory.CreateCapabilityEntries(capItem.Key, capItem.Value);
+            // Banks whose version yields no entries are left out, so they can never match a node.
             if (capabilityBytes != null)
             {
                 _memoryBanksWithCapabilityBytes.Add(capItem.Key,capabilityBytes);

@@ -52,7 +52,7 @@ internal static class PropertyResolver
 {
     internal static List<IPropertyEntry> SelectProperties(int version)
     {
-        // Offsets 0 to 3 map to providers A to D in order. Versions below the base, and any offset
+        // Offsets 0 to 3 map to the first four catalogs in order. Versions below the base, and any offset
         // above 3, get FinalPropertyDataCatalog.
         switch (version - ResourceAccess.GetInt(5))
         {
@@ -112,25 +112,25 @@ internal static class CapabilityResolverLatest
     }
 }
 
-internal static class PropertyResolverA
+internal static class InitialPropertyResolver
 {
-    internal static List<IPropertyEntry> ResolvePropertiesA(int version)
+    internal static List<IPropertyEntry> ResolveInitialProperties(int version)
     {
         return new InitialPropertyProvider().GetEntries();
     }
 }
 
-internal static class PropertyResolverB
+internal static class BasicPropertyResolver
 {
-    internal static List<IPropertyEntry> ResolvePropertiesB(int version)
+    internal static List<IPropertyEntry> ResolveBasicProperties(int version)
     {
         return new BasicPropertyProvider().GetEntries();
     }
 }
 
-internal static class PropertyResolverC
+internal static class LegacyPropertyResolver
 {
-    internal static List<IPropertyEntry> ResolvePropertiesC(int version)
+    internal static List<IPropertyEntry> ResolveLegacyProperties(int version)
     {
         return new LegacyPropertyProvider().GetEntries();
     }
@@ -150,25 +150,25 @@ internal static class CapabilityVersionResolver
     }
 }
 
-internal static class PropertyResolverD
+internal static class SimplePropertyResolver
 {
-    internal static List<IPropertyEntry> ResolvePropertiesD(int version)
+    internal static List<IPropertyEntry> ResolveSimpleProperties(int version)
     {
         return new SimplePropertyProvider().GetEntries();
     }
 }
 
-internal static class PropertyResolverE
+internal static class PairPropertyResolver
 {
-    internal static List<IPropertyEntry> ResolvePropertiesE(int version)
+    internal static List<IPropertyEntry> ResolvePairProperties(int version)
     {
         return new PairPropertyProvider().GetEntries();
     }
 }
 
-internal static class CapabilityResolverF
+internal static class SingleCapabilityResolver
 {
-    internal static List<CapabilityEntry> ResolveCapabilitiesF(int version)
+    internal static List<CapabilityEntry> ResolveSingleCapability(int version)
     {
         return new SingleCapabilityProvider().GetItems();
     }
@@ -188,33 +188,33 @@ internal static class CapabilityVersionResolverV2
     }
 }
 
-internal static class CapabilityResolverG
+internal static class ThreePartCapabilityResolver
 {
-    internal static List<CapabilityEntry> ResolveCapabilitiesG(int version)
+    internal static List<CapabilityEntry> ResolveThreePartCapabilities(int version)
     {
         return new ThreePartCapabilityProvider().GetItems();
     }
 }
 
-internal static class CapabilityResolverH
+internal static class SequencedCapabilityResolver
 {
-    internal static List<CapabilityEntry> ResolveCapabilitiesH(int version)
+    internal static List<CapabilityEntry> ResolveSequencedCapabilities(int version)
     {
         return new SequencedCapabilityProvider().GetItems();
     }
 }
 
-internal static class PropertyResolverF
+internal static class SingleEntryResolver
 {
-    internal static List<IPropertyEntry> ResolvePropertiesF(int version)
+    internal static List<IPropertyEntry> ResolveSingleEntry(int version)
     {
         return new SingleEntryProvider().GetEntries();
     }
 }
 
-internal static class PropertyResolverG
+internal static class MultiPropertyResolver
 {
-    internal static List<IPropertyEntry> ResolvePropertiesG(int version)
+    internal static List<IPropertyEntry> ResolveMultiProperties(int version)
     {
         return new MultiPropertyProvider().GetEntries();
     }
@@ -278,9 +278,9 @@ internal static class VersionedResolver
     }
 }
 
-internal static class CapabilityResolverI
+internal static class DefaultCapabilitySetResolver
 {
-    internal static List<CapabilityEntry> ResolveCapabilitiesI(int version)
+    internal static List<CapabilityEntry> ResolveDefaultCapabilitySet(int version)
     {
         return new DefaultCapabilitySet().GetItems();
     }

@@ -58,13 +58,13 @@ public class CapabilitiesTests
         var unknown = new MemoryBankId((ushort)ResourceAccess.GetInt(1));
         Func<List<CapabilityEntry>, IEnumerable<string>> describe = l => l.Select(e => e.Address + ":" + string.Join(",", e.Capabilities));
 
-        Assert.Null(VersionReaderFactory.CreateReaders(unknown, ResourceAccess.GetInt(5)));
-        Assert.Null(VersionReaderFactory.CreateWriters(unknown, ResourceAccess.GetInt(5)));
-        Assert.Equal(describe(new DefaultCapabilityCatalog().GetItems()), describe(VersionReaderFactory.CreateReaders(bank, ResourceAccess.GetInt(5))));
-        Assert.Equal(describe(new RevisedCapabilityCatalog().GetItems()), describe(VersionReaderFactory.CreateReaders(bank, ResourceAccess.GetInt(5) + 1)));
-        Assert.Equal(describe(new LegacyCapabilityCatalog().GetItems()), describe(VersionReaderFactory.CreateReaders(bank, ResourceAccess.GetInt(5) + 2)));
+        Assert.Null(VersionedEntryFactory.CreateCapabilityEntries(unknown, ResourceAccess.GetInt(5)));
+        Assert.Null(VersionedEntryFactory.CreatePropertyEntries(unknown, ResourceAccess.GetInt(5)));
+        Assert.Equal(describe(new DefaultCapabilityCatalog().GetItems()), describe(VersionedEntryFactory.CreateCapabilityEntries(bank, ResourceAccess.GetInt(5))));
+        Assert.Equal(describe(new RevisedCapabilityCatalog().GetItems()), describe(VersionedEntryFactory.CreateCapabilityEntries(bank, ResourceAccess.GetInt(5) + 1)));
+        Assert.Equal(describe(new LegacyCapabilityCatalog().GetItems()), describe(VersionedEntryFactory.CreateCapabilityEntries(bank, ResourceAccess.GetInt(5) + 2)));
         Assert.Equal(new DefaultCapabilityCatalog().GetEntries().Select(e => e.Address),
-                     VersionReaderFactory.CreateWriters(bank, ResourceAccess.GetInt(5)).Select(e => e.Address));
+                     VersionedEntryFactory.CreatePropertyEntries(bank, ResourceAccess.GetInt(5)).Select(e => e.Address));
     }
 
     [Fact]

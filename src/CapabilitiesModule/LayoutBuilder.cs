@@ -12,7 +12,7 @@ namespace CapabilitiesModule {
         #endregion
         internal LayoutBuilder(Dictionary<MemoryBankId, int> propertyMemoryBankVersions) {
             foreach(KeyValuePair<MemoryBankId, int> current in propertyMemoryBankVersions) {
-                List<IPropertyEntry> memoryBank = VersionReaderFactory.CreateWriters(current.Key, current.Value);
+                List<IPropertyEntry> memoryBank = VersionedEntryFactory.CreatePropertyEntries(current.Key, current.Value);
                 // A bank that gets no entry list from the factory is left out, so it never appears
                 // in any layout.
                 if(memoryBank != null) {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 ///     Memory bank versiyonlarına göre değerlerin döndüren sınıf
 /// </summary>
-internal static class VersionReaderFactory
+internal static class VersionedEntryFactory
 {
     /// <summary>
     ///     memory bank ve versiyonuna göre capability degerlerini donder
@@ -12,7 +12,7 @@ internal static class VersionReaderFactory
     /// <param name="memoryBank">memorybank degeri</param>
     /// <param name="version">memory bank versiyonu</param>
     /// <returns>capability listesi, bilinmeyen memory bank icin null</returns>
-    internal static List<CapabilityEntry> CreateReaders(MemoryBankId memoryBank, int version)
+    internal static List<CapabilityEntry> CreateCapabilityEntries(MemoryBankId memoryBank, int version)
     {
         // Stays null when the container matches none of the branches below, and callers get that
         // null as the unknown-bank result.
@@ -23,7 +23,7 @@ internal static class VersionReaderFactory
         if (dataContainer == ResourceAccess.GetInt(112))
         {
             // The containers looked up with keys 112, 13 and 122 are also handled by
-            // CreateWriters. The other reader containers have no property list there.
+            // CreatePropertyEntries. The other capability containers have no property list there.
             result = CapabilityResolver.ResolveCapabilities(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(115))
@@ -36,7 +36,7 @@ internal static class VersionReaderFactory
         }
         else if (dataContainer == ResourceAccess.GetInt(120))
         {
-            result = CapabilityResolverI.ResolveCapabilitiesI(version);
+            result = DefaultCapabilitySetResolver.ResolveDefaultCapabilitySet(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(121))
         {
@@ -56,15 +56,15 @@ internal static class VersionReaderFactory
         }
         else if (dataContainer == ResourceAccess.GetInt(138))
         {
-            result = CapabilityResolverH.ResolveCapabilitiesH(version);
+            result = SequencedCapabilityResolver.ResolveSequencedCapabilities(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(119))
         {
-            result = CapabilityResolverG.ResolveCapabilitiesG(version);
+            result = ThreePartCapabilityResolver.ResolveThreePartCapabilities(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(139))
         {
-            result = CapabilityResolverF.ResolveCapabilitiesF(version);
+            result = SingleCapabilityResolver.ResolveSingleCapability(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(117))
         {
@@ -94,14 +94,14 @@ internal static class VersionReaderFactory
     /// <param name="memoryBank">memorybank degeri</param>
     /// <param name="version">memory bank versiyonu</param>
     /// <returns>property listesi, bilinmeyen memory bank icin null</returns>
-    internal static List<IPropertyEntry> CreateWriters(MemoryBankId memoryBank, int version)
+    internal static List<IPropertyEntry> CreatePropertyEntries(MemoryBankId memoryBank, int version)
     {
         // Stays null for a container outside this property set, which is a different set from the
-        // one in CreateReaders.
+        // one in CreateCapabilityEntries.
         List<IPropertyEntry> result = null;
         ushort dataContainer = memoryBank.Address;
-        // Same first-match rule as CreateReaders. For the key 122 container this method calls
-        // CreateDefaultTokens, not CreateDefaultItems.
+        // Same first-match rule as CreateCapabilityEntries. For the key 122 container this method calls
+        // CreateDefaultEntries, not CreateDefaultItems.
         if (dataContainer == ResourceAccess.GetInt(112))
         {
             result = CapabilityResolver.ResolveProperties(version);
@@ -116,7 +116,7 @@ internal static class VersionReaderFactory
         }
         else if (dataContainer == ResourceAccess.GetInt(144))
         {
-            result = PropertyResolverB.ResolvePropertiesB(version);
+            result = BasicPropertyResolver.ResolveBasicProperties(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(13))
         {
@@ -124,31 +124,31 @@ internal static class VersionReaderFactory
         }
         else if (dataContainer == ResourceAccess.GetInt(122))
         {
-            result = DefaultSchemaFactory.CreateDefaultTokens(version);
+            result = DefaultSchemaFactory.CreateDefaultEntries(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(145))
         {
-            result = PropertyResolverC.ResolvePropertiesC(version);
+            result = LegacyPropertyResolver.ResolveLegacyProperties(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(141))
         {
-            result = PropertyResolverF.ResolvePropertiesF(version);
+            result = SingleEntryResolver.ResolveSingleEntry(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(146))
         {
-            result = PropertyResolverG.ResolvePropertiesG(version);
+            result = MultiPropertyResolver.ResolveMultiProperties(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(147))
         {
-            result = PropertyResolverE.ResolvePropertiesE(version);
+            result = PairPropertyResolver.ResolvePairProperties(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(148))
         {
-            result = PropertyResolverD.ResolvePropertiesD(version);
+            result = SimplePropertyResolver.ResolveSimpleProperties(version);
         }
         else if (dataContainer == ResourceAccess.GetInt(149))
         {
-            result = PropertyResolverA.ResolvePropertiesA(version);
+            result = InitialPropertyResolver.ResolveInitialProperties(version);
         }
 
         // A null return means the bank has no property list.

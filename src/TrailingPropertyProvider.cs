@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// It swaps the default single trailing PropertyEntry for a two-pair MultiValueEntry. The hook runs
 /// mid-list, so the entries before and after it keep their order.
 /// </summary>
-internal class TrailingPropertySet : PropertyProviderBase2
+internal class TrailingPropertySet : TrailingPropertyProvider
 {
     protected override void AddTrailingProperties(List<IPropertyEntry> propertyData)
     {
@@ -20,7 +20,7 @@ internal class TrailingPropertySet : PropertyProviderBase2
 /// One class serves both interfaces. The two lists come from two AddCapabilities overloads, and the
 /// argument's list type chooses between them.
 /// </summary>
-internal class PropertyProviderBase2 : IItemProvider, IEntrySource
+internal class TrailingPropertyProvider : IItemProvider, IEntrySource
 {
     public List<CapabilityEntry> GetItems()
     {
