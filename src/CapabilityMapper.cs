@@ -19,7 +19,7 @@ static class CapabilityMapper
         // SubCapabilityAt(68).
         AddCombinedSubCapabilities(capabilities, subCapabilities);
 
-        GetSettingsCapabiliableSubCapability(capabilities, subCapabilities);
+        AddSettingsSubCapabilities(capabilities, subCapabilities);
 
         return subCapabilities;
     }
@@ -50,22 +50,22 @@ static class CapabilityMapper
 
     #endregion
 
-    #region Settings Capabiliable
+    #region Settings Capabilities
 
     /// <summary>
     /// Results are added in input order. A code reported twice is matched twice and adds its
     /// sub-capabilities twice.
     /// </summary>
-    private static void GetSettingsCapabiliableSubCapability(List<FeatureCode> capabilities, List<SubCapability> subCapabilities)
+    private static void AddSettingsSubCapabilities(List<FeatureCode> capabilities, List<SubCapability> subCapabilities)
     {
-        Dictionary<FeatureCode, List<SubCapability>> settingCapabiliableSubCapabilities = BuildDictionaryHierarchy();
+        Dictionary<FeatureCode, List<SubCapability>> settingsSubCapabilities = BuildDictionaryHierarchy();
 
         // Iterates over a copy, because removing from the list being enumerated would throw
         // InvalidOperationException.
         foreach (FeatureCode settingCapability in capabilities.ToList())
         {
-            if (!settingCapabiliableSubCapabilities.ContainsKey(settingCapability)) continue;
-            subCapabilities.AddRange(settingCapabiliableSubCapabilities[settingCapability]);
+            if (!settingsSubCapabilities.ContainsKey(settingCapability)) continue;
+            subCapabilities.AddRange(settingsSubCapabilities[settingCapability]);
             capabilities.Remove(settingCapability);
         }
     }

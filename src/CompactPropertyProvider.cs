@@ -19,6 +19,6 @@ internal class CompactPropertyProvider : SummaryPropertyProvider
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(34));
 
-		propertyData.Add((IPropertyEntry)propertyByte);
+		propertyData.Add(propertyByte);
 	}
 }

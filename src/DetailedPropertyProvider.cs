@@ -33,7 +33,7 @@ internal class DetailedPropertyProvider : CompactPropertyProvider
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(37));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(39));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(38));
-		propertyData.Add((IPropertyEntry)propertyByte);
+		propertyData.Add(propertyByte);
 	}
 
 	/// <summary>
@@ -51,7 +51,7 @@ internal class DetailedPropertyProvider : CompactPropertyProvider
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(29), (ConfigurationItem)ResourceAccess.GetInt(34));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(4), (ConfigurationItem)ResourceAccess.GetInt(32));
-		propertyData.Add((IPropertyEntry)propertyByte);
+		propertyData.Add(propertyByte);
 	}
 
 	/// <summary>
@@ -63,6 +63,6 @@ internal class DetailedPropertyProvider : CompactPropertyProvider
 		var propertyByte = new MultiValueEntry(ResourceAccess.GetInt(86));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(49));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(54));
-		propertyData.Add((IPropertyEntry)propertyByte);
+		propertyData.Add(propertyByte);
 	}
 }

@@ -16,6 +16,6 @@ internal class ExtendedPropertyProvider : PropertyProviderBase
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(71));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(26));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(27));
-		propertyData.Add((IPropertyEntry)propertyByte);
+		propertyData.Add(propertyByte);
 	}
 }

@@ -17,7 +17,7 @@ internal class FullPropertyProvider : ExtendedPropertyProvider
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(14), (ConfigurationItem)ResourceAccess.GetInt(26));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(10), (ConfigurationItem)ResourceAccess.GetInt(27));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(7), (ConfigurationItem)ResourceAccess.GetInt(51));
-		propertyData.Add((IPropertyEntry)propertyByte);
+		propertyData.Add(propertyByte);
 	}
 
 	/// <summary>
@@ -40,6 +40,6 @@ internal class FullPropertyProvider : ExtendedPropertyProvider
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(53));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(48));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(36));
-		propertyData.Add((IPropertyEntry)propertyByte);
+		propertyData.Add(propertyByte);
 	}
 }

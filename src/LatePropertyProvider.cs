@@ -13,6 +13,6 @@ internal class LatePropertyProvider : TrailingPropertySet
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(2), (ConfigurationItem)ResourceAccess.GetInt(128));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(5), (ConfigurationItem)ResourceAccess.GetInt(89));
 		propertyByte.IndexMap.Add(ResourceAccess.GetInt(0), (ConfigurationItem)ResourceAccess.GetInt(95));
-		propertyData.Add((IPropertyEntry)propertyByte);
+		propertyData.Add(propertyByte);
 	}
 }

@@ -66,7 +66,7 @@ internal class MemoryBankCapabilityIndex
         var result = new CapabilityIndex();
 
         //filter on protocol a devicetype matching all mbanks
-        var proptype = 
+        var matchingBanks = 
             this._memoryBanksWithCapabilityBytes.Where(x => 
             x.Key.SupportsDeviceTypes(filter.deviceTypes) && 
             x.Key.SupportsProtocol(filter.protocol))
@@ -76,7 +76,7 @@ internal class MemoryBankCapabilityIndex
         if (capabilitiesToFilter != null)
         {
             var filteredOutput = new Dictionary<MemoryBankId, List<CapabilityEntry>>();
-            foreach (var mbAndVersionBytes in proptype)
+            foreach (var mbAndVersionBytes in matchingBanks)
             {
                 var versionBytes = new List<CapabilityEntry>();
                 var save = false;
@@ -119,7 +119,7 @@ internal class MemoryBankCapabilityIndex
             return result;
         }
         
-        result.SubCapabilityGroups = proptype;
+        result.SubCapabilityGroups = matchingBanks;
         // Every device type that passes the checks assigns the same one-entry BankE map, so
         // CapabilityByKey is either set once or left unset.
         foreach (var dtype in filter.deviceTypes)

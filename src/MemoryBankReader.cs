@@ -99,7 +99,7 @@ internal class MemoryBankReader : CapabilityReader
             _commManager.DataContainerRead(message.Node,
                                             message.DC,
                                             message.Addr,
-                                            (byte)1,
+                                            1,
                                             HandleCommunicationDone,
                                             null);
         }

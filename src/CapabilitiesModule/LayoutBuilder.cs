@@ -36,7 +36,7 @@ namespace CapabilitiesModule {
             // A bank must support both the node's device types and its protocol.
             var dictionary = (from x in this._memoryBanksWithProperties
                 where x.Key.SupportsDeviceTypes(deviceTypes) && x.Key.SupportsProtocol(protocol)
-                select x).ToDictionary((KeyValuePair<MemoryBankId, List<IPropertyEntry>> x) => x.Key, (KeyValuePair<MemoryBankId, List<IPropertyEntry>> x) => x.Value);
+                select x).ToDictionary(x => x.Key, x => x.Value);
             // With no filter, the layout shares this builder's own entry lists. With a filter, new
             // entries are built, so the shared lists stay unchanged.
             if(propertiesToFilter is not null) {

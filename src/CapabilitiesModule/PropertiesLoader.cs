@@ -45,8 +45,7 @@ namespace CapabilitiesModule {
         private void OnPropertiesReadCompleted(object sender, EventArgs eventArgs) {
             // Unsubscribing first lets each read decode and report only once.
             this._propertiesReader.PropertiesReadCompleted -= this.OnPropertiesReadCompleted;
-            var memoryBanks = this._propertiesReader.Properties;
-            PropertyDecoder.ApplyProperties(memoryBanks, this._deviceProperties, this._mode);
+            PropertyDecoder.ApplyProperties(this._propertiesReader.Properties, this._deviceProperties, this._mode);
             this.OnReadCompleted();
         }
         private void OnReadCompleted() {
