@@ -31,46 +31,28 @@ class BasicPropertyProvider : IEntrySource
     /// </summary>
     protected void AddProperties(List<IPropertyEntry> propertyData)
     {
-        var entry1 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(67), ResourceAccess.GetInt(10), ResourceAccess.GetInt(5));
-        propertyData.Add(entry1);
-        var entry2 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(16), ResourceAccess.GetInt(7), ResourceAccess.GetInt(0));
-        propertyData.Add(entry2);
-        var entry3 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(17), ResourceAccess.GetInt(4), ResourceAccess.GetInt(0));
-        propertyData.Add(entry3);
-        var entry4 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(46), ResourceAccess.GetInt(43), ResourceAccess.GetInt(5));
-        propertyData.Add(entry4);
-        var entry5 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(101), ResourceAccess.GetInt(85), ResourceAccess.GetInt(5));
-        propertyData.Add(entry5);
-        var entry6 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(23), ResourceAccess.GetInt(15), ResourceAccess.GetInt(0));
-        propertyData.Add(entry6);
-        var entry7 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(56), ResourceAccess.GetInt(12), ResourceAccess.GetInt(0));
-        propertyData.Add(entry7);
-        var entry8 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(57), ResourceAccess.GetInt(44), ResourceAccess.GetInt(5));
-        propertyData.Add(entry8);
-        var entry9 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(73), ResourceAccess.GetInt(50), ResourceAccess.GetInt(0));
-        propertyData.Add(entry9);
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(67), ResourceAccess.GetInt(10), ResourceAccess.GetInt(5)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(16), ResourceAccess.GetInt(7), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(17), ResourceAccess.GetInt(4), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(46), ResourceAccess.GetInt(43), ResourceAccess.GetInt(5)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(101), ResourceAccess.GetInt(85), ResourceAccess.GetInt(5)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(23), ResourceAccess.GetInt(15), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(56), ResourceAccess.GetInt(12), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(57), ResourceAccess.GetInt(44), ResourceAccess.GetInt(5)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(73), ResourceAccess.GetInt(50), ResourceAccess.GetInt(0)));
         // Index 59 is the only feature code of CompositeProvider's secondary entry.
-        var entry10 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(59), ResourceAccess.GetInt(86), ResourceAccess.GetInt(0));
-        propertyData.Add(entry10);
-        var entry11 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(58), ResourceAccess.GetInt(35), ResourceAccess.GetInt(0));
-        propertyData.Add(entry11);
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(59), ResourceAccess.GetInt(86), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(58), ResourceAccess.GetInt(35), ResourceAccess.GetInt(0)));
         // Index 60 appears only in FinalCompositeProvider's lead entry, not in the base lead
         // entry.
-        var entry12 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(60), ResourceAccess.GetInt(71), ResourceAccess.GetInt(0));
-        propertyData.Add(entry12);
-        var entry13 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(61), ResourceAccess.GetInt(27), ResourceAccess.GetInt(0));
-        propertyData.Add(entry13);
-        var entry14 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(65), ResourceAccess.GetInt(30), ResourceAccess.GetInt(0));
-        propertyData.Add(entry14);
-        var entry15 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(68), ResourceAccess.GetInt(48), ResourceAccess.GetInt(0));
-        propertyData.Add(entry15);
-        var entry16 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(62), ResourceAccess.GetInt(37), ResourceAccess.GetInt(0));
-        propertyData.Add(entry16);
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(60), ResourceAccess.GetInt(71), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(61), ResourceAccess.GetInt(27), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(65), ResourceAccess.GetInt(30), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(68), ResourceAccess.GetInt(48), ResourceAccess.GetInt(0)));
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(62), ResourceAccess.GetInt(37), ResourceAccess.GetInt(0)));
         // Index 22 is the last code of ExtendedCompositeProvider's trailing entry.
-        var entry17 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(22), ResourceAccess.GetInt(32), ResourceAccess.GetInt(0));
-        propertyData.Add(entry17);
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(22), ResourceAccess.GetInt(32), ResourceAccess.GetInt(0)));
         // Index 75 is the single feature code of SingleCapabilityProvider.
-        var entry18 = new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(75), ResourceAccess.GetInt(38), ResourceAccess.GetInt(0));
-        propertyData.Add(entry18);
+        propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(75), ResourceAccess.GetInt(38), ResourceAccess.GetInt(0)));
     }
 }

@@ -33,23 +33,11 @@ internal class PropertyProviderBase : IEntrySource
 
 	protected virtual void AddDefaultProperties(List<IPropertyEntry> propertyData)
 	{
-		var firstEntry =
-			new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(15),
-				ResourceAccess.GetInt(10),
-				ResourceAccess.GetInt(5));
-		propertyData.Add(firstEntry);
+		propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(15), ResourceAccess.GetInt(10), ResourceAccess.GetInt(5)));
 
-		var secondEntry =
-			new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(11),
-				ResourceAccess.GetInt(7),
-				ResourceAccess.GetInt(0));
-		propertyData.Add(secondEntry);
+		propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(11), ResourceAccess.GetInt(7), ResourceAccess.GetInt(0)));
 
-		var thirdEntry =
-			new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(12),
-				ResourceAccess.GetInt(4),
-				ResourceAccess.GetInt(0));
-		propertyData.Add(thirdEntry);
+		propertyData.Add(new PropertyEntry((ConfigurationItem)ResourceAccess.GetInt(12), ResourceAccess.GetInt(4), ResourceAccess.GetInt(0)));
 	}
 
 	protected virtual void AddObjectProperties(List<IPropertyEntry> propertyData)
