@@ -35,8 +35,7 @@ internal class CapabilitiesLoader
         _cancellationToken = cancellationToken;
         // The reader gets its own copy, so later changes to the caller's dictionary do not reach
         // it.
-        var copiedVersions = CopyVersions(memoryBankVersions);
-        _capabilitiesReader = new CapabilitiesReader(node, commManager, copiedVersions, _cancellationToken, capabilitiesToFilter);
+        _capabilitiesReader = new CapabilitiesReader(node, commManager, CopyVersions(memoryBankVersions), _cancellationToken, capabilitiesToFilter);
         _subCapabilitiesVersionReader = new VersionedSubCapabilityReader(node, commManager, _cancellationToken);
         _actiLumeModeReader = new ActiLumeModeReader(node, commManager);
     }

@@ -34,8 +34,7 @@ namespace CapabilitiesModule
 			_nonRespondingMemoryBanks = new List<ushort>();
 			_cancellationToken = cancellationToken;
 
-			var layoutBuilder = new LayoutBuilder(memoryBankVersions);
-			_layout = layoutBuilder.FilterBanksForNode(node, propertiesToFilter);
+			_layout = new LayoutBuilder(memoryBankVersions).FilterBanksForNode(node, propertiesToFilter);
 		}
 		#endregion
 

@@ -18,8 +18,7 @@ namespace CapabilitiesModule {
             this._mode = mode;
             // The reader gets its own dictionary, so later adds or removals in the caller's
             // dictionary do not change what it reads.
-            Dictionary<MemoryBankId, int> memoryBanks = CopyMemoryBanks(memoryBankVersions);
-            this._propertiesReader = new NodePropertyReader(node, commManager, memoryBanks, cancellationToken, propertiesToFilter);
+            this._propertiesReader = new NodePropertyReader(node, commManager, CopyMemoryBanks(memoryBankVersions), cancellationToken, propertiesToFilter);
         }
         #endregion
         #region Public Methods
