@@ -12,8 +12,6 @@ using CapabilitiesModule;
 
 internal class CapabilitiesLoader
 {
-    private const string PLACEHOLDER_TOKEN = "placeholder";
-
     private readonly CapabilitiesReader _capabilitiesReader;
     private readonly VersionedSubCapabilityReader _subCapabilitiesVersionReader;
     private readonly ActiLumeModeReader _actiLumeModeReader;

@@ -73,16 +73,16 @@ internal class CapabilitiesReader
         _capabilities.Clear();
         _nonRespondingMemoryBanks.Clear();
         _keysToRead.Clear();
-        foreach (MemoryBankId memoryBankType in _layout.SubCapabilityGroups.Keys)
+        foreach (MemoryBankId memoryBank in _layout.SubCapabilityGroups.Keys)
         {
             if (CheckIfCancelled())
             {
                 return;
             }
 
-            ushort dc = memoryBankType.Address;
+            ushort dc = memoryBank.Address;
             List<CapabilityEntry> capabilityList =
-                _layout.SubCapabilityGroups[memoryBankType]
+                _layout.SubCapabilityGroups[memoryBank]
                     .OrderBy(x => x.Address)
                     .ToList();
 
@@ -198,14 +198,14 @@ internal class CapabilitiesReader
         // address 0 of each single-feature bank.
         _keysToRead.Clear();
         _nonRespondingMemoryBanks.Clear();
-        foreach (MemoryBankId memoryBankType in _layout.CapabilityByKey.Keys)
+        foreach (MemoryBankId memoryBank in _layout.CapabilityByKey.Keys)
         {
             if (CheckIfCancelled())
             {
                 return;
             }
 
-            _keysToRead.Enqueue(new CommunicationMessage { Node = _node, DC = memoryBankType.Address, Addr = 0 });
+            _keysToRead.Enqueue(new CommunicationMessage { Node = _node, DC = memoryBank.Address, Addr = 0 });
         }
 
         ReadKeys();

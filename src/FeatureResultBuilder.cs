@@ -7,12 +7,10 @@ using Utility;
 
 /// <summary>
 /// Resolves features from reported capabilities by using the fixed tables below. The class keeps no
-/// state beyond a constant, and every call rebuilds the tables it uses.
+/// state, and every call rebuilds the tables it uses.
 /// </summary>
 internal static class FeatureResultBuilder
 {
-    private const string PLACEHOLDER_TOKEN = "placeholder";
-
     /// <summary>
     /// Turns the capabilities reported by the driver into configurable features. Null input throws
     /// ArgumentNullException. An empty list gives an empty result, because the main table needs a

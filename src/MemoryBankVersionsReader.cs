@@ -122,18 +122,18 @@ internal class MemoryBankVersionsReader
             });
         }
 
-        // With nothing queued, read() raises VersionsRead at once, before this method returns.
-        this.read();
+        // With nothing queued, ReadNextVersion raises VersionsRead at once, before this method returns.
+        this.ReadNextVersion();
     }
 
     /// <summary>
     ///     Memory bank versiyonlarini okuyan fonksiyon.
     /// </summary>
-    private void read()
+    private void ReadNextVersion()
     {
         // Cancellation is checked before each request. On cancel the helper has already cleared
         // the queue and raised VersionsRead, so this method only stops.
-        if (this.checkCancellationToken())
+        if (this.CheckCancellationToken())
         {
             return;
         }
@@ -142,14 +142,14 @@ internal class MemoryBankVersionsReader
         {
             CommunicationMessage next = this._keysToRead.Dequeue();
             // Only one request is outstanding at a time. The reply goes to
-            // read(CommunicationMessage), which calls read() again for the next key.
-            this._commManager.DataContainerRead(next.Node, next.DC, (byte)ResourceAccess.GetInt(14), (byte)ResourceAccess.GetInt(5), this.read, null);
+            // HandleVersionRead, which calls ReadNextVersion again for the next key.
+            this._commManager.DataContainerRead(next.Node, next.DC, (byte)ResourceAccess.GetInt(14), (byte)ResourceAccess.GetInt(5), this.HandleVersionRead, null);
         }
         else
         {
             // The queue is empty, so every selected bank has been tried, whether its read
             // succeeded or not.
-            this.invokeVersionsRead();
+            this.OnVersionsRead();
         }
     }
 
@@ -157,11 +157,11 @@ internal class MemoryBankVersionsReader
     ///     Memory bank versiyonlarini okur ve sözlüğe atar.
     /// </summary>
     /// <param name="message">okudugu datyi iceren mesaj.</param>
-    private void read(CommunicationMessage message)
+    private void HandleVersionRead(CommunicationMessage message)
     {
         // Checked again on each reply so that a cancel made during a read stops before the result
         // is stored.
-        if (this.checkCancellationToken())
+        if (this.CheckCancellationToken())
         {
             return;
         }
@@ -275,13 +275,13 @@ internal class MemoryBankVersionsReader
         }
 
         // Runs after both success and failure, so one bad reply does not stop the remaining banks.
-        this.read();
+        this.ReadNextVersion();
     }
 
     /// <summary>
     ///     VersionsRead eventi invoke eder
     /// </summary>
-    private void invokeVersionsRead()
+    private void OnVersionsRead()
     {
         // The local copy means a handler removed between the null check and the call cannot cause
         // a NullReferenceException.
@@ -298,7 +298,7 @@ internal class MemoryBankVersionsReader
     ///     Cancellation Token Durumuna göre iptal etme
     /// </summary>
     /// <returns> iptal olup olmadığı bilgisi </returns>
-    private bool checkCancellationToken()
+    private bool CheckCancellationToken()
     {
         // Subscribers are notified on cancellation too, with whatever versions were stored so far.
         // The event carries no flag to tell a cancelled pass from a finished one.
@@ -306,7 +306,7 @@ internal class MemoryBankVersionsReader
         if (stop)
         {
             this._keysToRead.Clear();
-            this.invokeVersionsRead();
+            this.OnVersionsRead();
             return ResourceAccess.GetInt(5) != 0;
         }
 
